@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// The native ad types.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// The ad template with custom assets.
+        /// </summary>
+        CustomTemplate,
+    }
+}

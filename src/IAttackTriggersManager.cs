@@ -1,0 +1,10 @@
+using Sakura;
+using UnityEngine;
+using UnityEngine.Events;
+
+public interface IAttackTriggersManager
+{
+    IObjectPool Pool { get; }
+
+    IRandomAudioClipSO OnHitClips { get; }
+}

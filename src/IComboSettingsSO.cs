@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public interface IComboSettingsSO
+{
+    List<ComboChainElement> ComboChainValues { get; }
+}

@@ -1,0 +1,8 @@
+using SollaVik.Audio;
+using Sakura;
+using UnityEngine;
+
+public interface IDestructibleAudios
+{
+    void OnReceiveAttack();
+}

@@ -1,0 +1,5 @@
+public interface IEnemyComboSettingsSO : IComboSettingsSO
+{
+    float MinimumAttackDistance { get; }
+    float WaitAfter { get; }
+}

@@ -1,0 +1,7 @@
+using Sakura;
+
+public interface IEnemySpawnSettings
+{
+    RangedInt PreferredSpawnAmount { get; }
+    bool ForceMinSpawnAmount { get; }
+}

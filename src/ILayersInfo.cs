@@ -1,0 +1,9 @@
+/// <summary>
+/// Physics layer indices used to tell heroes from enemies.
+/// </summary>
+public interface ILayersInfo {
+
+	int HeroesLayer{get;}
+	int EnemiesLayer{get;}
+
+}

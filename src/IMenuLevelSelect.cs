@@ -1,0 +1,10 @@
+using SollaVik.Audio;
+
+/// <summary>
+/// Level selector screen.
+/// </summary>
+public interface IMenuLevelSelect : IMenuScreen {
+
+	void ShowMainMenu();
+
+}

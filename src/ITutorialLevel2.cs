@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Level two tutorial: dodging.
+/// </summary>
+public interface ITutorialLevel2 : ITutorial {
+
+	string DodgeTutoTextEn{ get; }
+	string DodgeTutoTextEs{ get; }
+	int RequiredChargedAttacks{ get; }
+	int ChargedAttacksCounter{ get; }
+	void ShowDodgeTutorial();
+
+}

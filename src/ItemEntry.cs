@@ -1,0 +1,7 @@
+using System;
+using Sakura;
+using UnityEngine;
+
+// here for serialization
+[Serializable]
+public class ItemEntry : WeightedItemEntry<ItemSO> {}

@@ -1,0 +1,16 @@
+using Sakura;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class PossibleDestructibleList : MonoBehaviour
+{
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+		
+	}
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+using Sakura;
+
+public interface IStencilSettings
+{
+    Sprite Spr { get; }
+    SakuraBoolSO Unlocked { get; }
+    Color CanSprayColor { get; }
+}
+
+/// <summary>
+/// A sprayable stencil: its sprite, its persisted unlocked flag and its spray color.
+/// </summary>
+[System.Serializable]
+public class StencilSettings : CollapsableListItem, IStencilSettings
+{
+    public Sprite sprite;
+    public SakuraBoolSO unlocked;
+    public Color canSprayColor;
+
+    /// <summary>
+    /// Read-only views of the serialized fields, exposed through the interface.
+    /// </summary>
+    public Sprite Spr
+    {
+        get
+        {
+            return sprite;
+        }
+    }
+
+    public SakuraBoolSO Unlocked
+    {
+        get
+        {
+            return unlocked;
+        }
+    }
+
+    public Color CanSprayColor
+    {
+        get
+        {
+            return canSprayColor;
+        }
+    }
+}

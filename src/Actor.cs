@@ -201,8 +201,8 @@ public class Actor : APooledObject, IActor
 
         VFX vfx = vfxObj.GetComponent<VFX>();
 
-        // Damage above 2 uses Headshot. Damage of exactly 2 or less uses Nailed.
-        VFX.Effect vfxEffect = comboChain.DamageAmount > 2f ? VFX.Effect.Headshot : VFX.Effect.Nailed;
+        // Damage above 2 uses GolpeFuerte. Damage of exactly 2 or less uses GolpeDebil.
+        VFX.Effect vfxEffect = comboChain.DamageAmount > 2f ? VFX.Effect.GolpeFuerte : VFX.Effect.GolpeDebil;
 
         vfx.Play(vfxEffect);
     }

@@ -1,12 +1,6 @@
 using UnityEngine;
 using Sakura;
 
-public interface IAttackTriggersManager
-{
-    IObjectPool Pool { get; }
-    IRandomAudioClipSO OnHitClips { get; }
-}
-
 /// <summary>
 /// Gives access to the pooled attack triggers and hit sounds, and registers itself in the service
 /// locator on Awake.

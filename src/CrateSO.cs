@@ -1,4 +1,5 @@
 using UnityEngine;
+using Sakura;
 using System;
 using System.Collections.Generic;
 

@@ -2,6 +2,7 @@ using Lean.Touch;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Sakura;
 using UnityEngine.Events;
 
 public class DoubleTapOnLeftScreen : CustomMonoBehaviour, IDoubleTapOnLeftScreen

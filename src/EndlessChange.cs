@@ -1,7 +1,6 @@
 using System;
 using Sakura;
 using UnityEngine;
-using Enemies.Behaviours;
 
 /// <summary>
 /// One step of endless difficulty, raising the spawn budget and the enemy cap once a kill count is

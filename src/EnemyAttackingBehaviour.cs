@@ -1,7 +1,5 @@
 using UnityEngine;
-using Enemies.AI;
 using System;
-using Enemies.AI.Utility;
 
 [Serializable]
 public class EnemyComboChainElement : ComboChainElement

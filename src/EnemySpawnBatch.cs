@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Sakura;
-using Enemies.Behaviours;
 
 /// <summary>
 /// Used to spawn enemies in a given level. This has several options such as if it can spawn any amount of times or only after a certain amount of enemies of that class have been defeated.

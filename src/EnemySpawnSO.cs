@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Sakura;
 using UnityEngine;
-using HUD;
 using UnityEngine.Assertions;
-using GGJ2023;
 
 /// <summary>
 /// Used to change how enemies will be spawned in the level.
@@ -16,6 +14,7 @@ public class EnemySpawnSO : CustomScriptableObject
     public enum ELevelType
     {
         Normal = 0,
+        TotalToSpawn = Normal,
         Waves = 1,
         Endless = 2,
     }

@@ -244,7 +244,7 @@ public class EnemyState : ActorState, IEnemyState
 
         enemy.ApplyImpulse(impulse, breakDamp);
         var staggerAnimIndex = IsTank ? 1 : 0;
-        enemy.PlayAnimation(animationName: "Stagger", layerIndex: staggerAnimIndex);
+        enemy.PlayAnimation("Stagger", staggerAnimIndex, 0f);
     }
 
 

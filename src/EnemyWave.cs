@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Sakura;
-using Enemies.Behaviours;
 
 /// <summary>
 /// Represents a single enemy wave that is found in the EnemySpawnSO script.

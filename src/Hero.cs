@@ -1,11 +1,10 @@
 using System;
 using SollaVik.Audio;
 using Sakura;
-using Sakura.Utils.DI;
 using UnityEngine;
 using UnityEngineWrapper;
 
-[RequireComponent(typeof(UnityAnimator))]
+[RequireComponent(typeof(Animator))]
 public class Hero : Actor, IHero
 {
 	[Header("Hero")] [Tooltip("Relevant information about the character, also contains the settings that will be hooked to the input manager.")]

@@ -1,4 +1,3 @@
-using LiftaPool;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngineWrapper;

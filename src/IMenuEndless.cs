@@ -15,7 +15,6 @@ public interface IMenuEndless : IMenuScreen {
 	void OnUnlocksPressed();
 	void OnLeaderBoardsPressed();
 	void ShowUnlocks();
-	void OnBackPressed();
 	void ShowLevelSelector();
 
 }

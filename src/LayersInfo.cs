@@ -1,12 +1,6 @@
 using UnityEngine;
 using Sakura;
 
-public interface ILayersInfo
-{
-    int HeroesLayer { get; }
-    int EnemiesLayer { get; }
-}
-
 /// <summary>
 /// Caches the layer indices once, so lookups by name are not repeated.
 /// </summary>

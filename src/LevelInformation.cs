@@ -1,9 +1,7 @@
 using System;
 using Com.LuisPedroFonseca.ProCamera2D;
 using SollaVik.Audio;
-using Polyglot;
 using Sakura;
-using Sakura.Internal;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;

@@ -1,6 +1,4 @@
-using Polyglot;
 using Sakura;
-using Sakura.Internal;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;

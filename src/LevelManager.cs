@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Polyglot;
 using Sakura;
 using UnityEngine;
 using UnityEngine.SceneManagement;

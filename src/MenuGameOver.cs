@@ -1,4 +1,5 @@
 using Sakura;
+using Sakura.Core;
 using System;
 
 public class MenuGameOver : MenuScreen, IMenuGameOver

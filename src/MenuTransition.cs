@@ -4,15 +4,6 @@ using UnityEngine.UI;
 using UnityEngineWrapper;
 using UnityEngine.Events;
 
-public interface IMenuTransition : IMenuScreen
-{
-    UnityAction OnScreenCovered { get; }
-    UnityAction OnScreenShown { get; }
-    IUnityAnimator Anim { get; set; }
-    void StartTransition(UnityAction OnScreenCoveredCallback = null);
-    void EndTransition(UnityAction OnScreenShownCallback = null);
-}
-
 public class MenuTransition : MenuScreen, IMenuTransition
 {
     #region Fields

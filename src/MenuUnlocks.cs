@@ -1,12 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 
-public interface IMenuUnlocks : IMenuScreen
-{
-    void ShowEndlessMenu();
-    void UnlockItem();
-}
-
 public class MenuUnlocks : MenuScreen, IMenuUnlocks
 {
     public static IMenuUnlocks Instance { get; private set; }

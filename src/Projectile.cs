@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.Assertions;
 using Sakura;
 using UnityEngineWrapper;
-using Enemies.AI.Behaviours;
 
 /// <summary>
 /// Flies under physics until it drops below MinY while falling; the first floor hit bounces, the

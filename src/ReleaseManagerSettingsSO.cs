@@ -5,7 +5,7 @@ using Rotorz.Extras.Collections;
 
 [System.Serializable]
 [EditableEntry(typeof(EditableOrderedDictionary_Int_Int))]
-public sealed class OrderedDictionary_Int_Int : OrderedDictionary<int, int> { }
+public sealed class OrderedDictionary_Int_Int : Rotorz.Extras.Collections.OrderedDictionary<int, int> { }
 public sealed class EditableOrderedDictionary_Int_Int
     : EditableEntry<OrderedDictionary_Int_Int> { }
 

@@ -32,6 +32,7 @@ public class SaveFileSettingsSO : CustomScriptableObject
     [Flags]
     public enum EDebugSettings
     {
+        None = 0,
         /// <summary>
         /// Each option occupies its own bit so that options combine: 1, 2 and 4, with all three set
         /// giving 7. Unity stores enums by integer value, so renumbering these would change the
@@ -78,6 +79,7 @@ public class SaveFileSettingsSO : CustomScriptableObject
     [Flags]
     public enum EIgnoreChanges
     {
+        None = 0,
         /// <summary>
         /// Bits 1 and 2. Both set equals 3.
         /// </summary>

@@ -1,7 +1,6 @@
 using System;
 using SollaVik.Audio;
 using Sakura;
-using Sakura.Utils.Mathematic;
 using UnityEngine;
 using UnityEngineWrapper;
 using static UnityEngine.Mathf;

@@ -239,7 +239,7 @@ public class SpawnedEnemiesInformation : CustomBaseClass
         {
             if (DefeatedEnemies == difficultyProgressionValues.requiredAmountOfKills &&
                 difficultyProgressionValues.progressionType ==
-                EndlessChange.EProgressionType.Once)
+                EndlessChange.EProgressionType.OneTimeChange)
             {
                 toRemove.Add(difficultyProgressionValues);
                 MaxAllowedEnemies += difficultyProgressionValues.increaseMaxAmountOfAllowedEnemies;

@@ -1,13 +1,6 @@
 using UnityEngine;
 using Sakura;
 
-public interface IStencilSettings
-{
-    Sprite Spr { get; }
-    SakuraBoolSO Unlocked { get; }
-    Color CanSprayColor { get; }
-}
-
 /// <summary>
 /// A sprayable stencil: its sprite, its persisted unlocked flag and its spray color.
 /// </summary>

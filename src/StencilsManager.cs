@@ -2,15 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Sakura;
 
-public interface IStencilsManager
-{
-    List<IStencilSettings> AvailableStencils { get;  }
-    IStencilSettings SelectedStencil { get; }
-    void UnlockStencil(int stencilIndex);
-    void SetSelectedStencil(IStencilSettings newSelectedStencil);
-    void SetSelectedStencil(int availableIndex);
-}
-
 public class StencilsManager : Singleton<StencilsManager>, IStencilsManager
 {
     #region Fields

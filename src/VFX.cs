@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngineWrapper;
 
-public interface IVFX {
-}
-
 public class VFX : APooledObject, IVFX {
 	/// <summary>
 	/// Play indexes this array with (int)Effect, so the entries must stay in the same order as the

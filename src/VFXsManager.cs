@@ -1,11 +1,6 @@
 using UnityEngine;
 using Sakura;
 
-public interface IVFXsManager {
-  IObjectPool VfxPool { get; }
-  IObjectPool VfxUltraChargePool { get; }
-}
-
 /// <summary>
 /// VfxPool and VfxSpawner return the same spawner. VfxUltraChargePool and VfxUltraChargeSpawner
 /// also return one shared spawner.

@@ -18,7 +18,7 @@ namespace Sakura.Core
             }
         }
 
-        public static void LoadScene(string sceneName, LoadSceneMode loadSceneMode)
+        public static void LoadScene(string sceneName, LoadSceneMode loadSceneMode = LoadSceneMode.Single)
         {
             // The event is raised before the load starts, not after it completes.
             OnNewSceneLoaded(sceneName, loadSceneMode);

@@ -59,9 +59,9 @@ namespace SollaVik.Audio
         /// </summary>
         IUnityAudioSource IsPlayingAudioSource(IEnumerable<IUnityAudioSource> audioSources, ISFX sfx);
         /// <summary>
-        /// Takes a UnityEngine GameObject directly rather than a wrapper type. isLoop defaults to
+        /// Plays for this GameObject, as IsThisSFXPlaying(go, sfx) checks. isLoop defaults to
         /// false here too.
         /// </summary>
-        IUnityAudioSource Play(ISFX sfx, GameObject source, bool isLoop = false);
+        IUnityAudioSource Play(ISFX sfx, IUnityGameObject source, bool isLoop = false, bool soloSonidoAlgunaVez = false);
     }
 }

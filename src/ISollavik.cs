@@ -1,0 +1,5 @@
+/// <summary>
+/// The Sollavik hero; it adds nothing to IHero.
+/// </summary>
+public interface ISollavik : IHero {
+}

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using Player;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Starts the game through the start program's own Session, with its save files in a fresh
+	/// folder of its own unless a test hands one in.
+	/// </summary>
+	static class Play
+	{
+		public static Session Start(string scene = Scenes.First, string dataDir = null)
+		{
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir ?? NewDataDir());
+			return Session.Start(scene);
+		}
+
+		public static string NewDataDir()
+		{
+			var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		/// <summary>Runs the commands one after another and returns what the last one printed.</summary>
+		public static string Run(this Session session, params string[] commands)
+		{
+			string output = string.Empty;
+			foreach (var command in commands)
+				output = session.Run(command);
+			return output;
+		}
+	}
+}

@@ -29,7 +29,14 @@ namespace Player
 
 		public static void Build()
 		{
-			SaveFileSettings = Kit.Asset<SaveFileSettingsSO>("Save File Settings");
+			// Save slots for callers of CentralDatabase.ChangeSaveFile (the file has no slot suffix until
+			// one is chosen) and the autosave on its default timer.
+			SaveFileSettings = Kit.Asset<SaveFileSettingsSO>("Save File Settings", s =>
+			{
+				s.divideSaveFilesByPlayerID = true;
+				s.maxPlayerIDNumber = 3;
+				s.autoSaveEnabled = true;
+			});
 			AudioSettings = Kit.Asset<AudioSettingsSO>("Audio Settings", a => a.audioMixer = AudioMixer.Placeholder("Mixer", "BGM", "SE"));
 			MenuAudios = Kit.Asset<MenuAudiosSO>("Menu Audios", a =>
 			{

@@ -53,6 +53,7 @@ namespace Player
 
 		public static void Register()
 		{
+			LevelScenes.Register();
 		}
 	}
 }

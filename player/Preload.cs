@@ -303,7 +303,7 @@ namespace Player
 			Kit.Animator(menu.gameObject, controller);
 		}
 
-		static void Hud(Transform root)
+		public static void Hud(Transform root)
 		{
 			var hud = Kit.Screen<HUD>("HUD", root);
 			var t = hud.transform;

@@ -22,6 +22,7 @@ namespace Player
 			// The backdrop under the kept objects between a level and the menus.
 			EngineHost.RegisterScene(Empty, () => { });
 			Levels.Register();
+			EngineHost.RegisterScene(InputDebugScene.Name, InputDebugScene.Build);
 		}
 
 		/// <summary>

@@ -17,6 +17,12 @@ namespace Player
 
 		public bool Ended { get; private set; }
 
+		/// <summary>
+		/// A drag or hold ends with its finger still down, so `screen` shows what it was doing; the
+		/// next command lifts it first.
+		/// </summary>
+		bool fingerDown;
+
 		Session() { }
 
 		public static Session Start(string firstScene = Scenes.First, int seed = 0)
@@ -51,6 +57,8 @@ namespace Player
 
 		string Execute(string command, string[] args)
 		{
+			if (fingerDown && command != "screen")
+				Lift();
 			switch (command)
 			{
 				case "press":
@@ -132,17 +140,23 @@ namespace Player
 
 		/// <summary>
 		/// A touch held for the given time while it moves in a straight line from one point to the
-		/// other (a hold when both are the same), then released.
+		/// other (a hold when both are the same). It stays down until the next command.
 		/// </summary>
-		static void Drag(Vector2 from, Vector2 to, float seconds)
+		void Drag(Vector2 from, Vector2 to, float seconds)
 		{
-			int frames = Math.Max(1, (int)Math.Round(seconds * (1f / EngineHost.FrameTime)));
+			int frames = Math.Max(1, (int)Math.Round(seconds / EngineHost.FrameTime));
 			for (int i = 0; i <= frames; i++)
 			{
 				LeanTouch.SetTouch(TouchId, Vector2.Lerp(from, to, (float)i / frames));
 				EngineHost.Frame();
 			}
+			fingerDown = true;
+		}
+
+		void Lift()
+		{
 			LeanTouch.ReleaseTouch(TouchId);
+			fingerDown = false;
 			Frames(2);
 		}
 

@@ -215,6 +215,8 @@ public class CentralDatabase : Singleton<CentralDatabase> {
                     }
                 }
 
+                // A load replaces the store, so the lookup (and a later Add) must use the new one.
+                contextDatabaseCollection = (requesterInformation.persistenceType == BaseSakuraVariableSO.EVariablePersistenceType.Temporal) ? database.TemporalDatabase : (requesterInformation.isAffectedByPlayerID ? database.PersistentDatabase : database.NonIDSpecificPersistentDatabase);
                 if (contextDatabaseCollection.TryGetValue(requestedID, out requestedInstance)) {
                     return ((CustomVariable)requestedInstance);
                 }
@@ -224,6 +226,8 @@ public class CentralDatabase : Singleton<CentralDatabase> {
                 // variable missing from it falls straight through to a new instance.
                 if (!_alreadyAttemptedToLoadTemporalDatabase && !_alreadyAttemptedToLoadPersistentDatabase && !_alreadyAttemptedToLoadNonIDSpecificDatabase) {
                     TryToLoadAllDatabases(requestedFileName, true);
+                    // A load replaces the stores, so the lookup (and a later Add) must use the new one.
+                    contextDatabaseCollection = (requesterInformation.persistenceType == BaseSakuraVariableSO.EVariablePersistenceType.Temporal) ? database.TemporalDatabase : (requesterInformation.isAffectedByPlayerID ? database.PersistentDatabase : database.NonIDSpecificPersistentDatabase);
 
                     if (contextDatabaseCollection.TryGetValue(requestedID, out requestedInstance)) {
                         return ((CustomVariable)requestedInstance);

@@ -118,6 +118,7 @@ public class DoubleTapOnLeftScreen : CustomMonoBehaviour, IDoubleTapOnLeftScreen
                 if (_leftScreenMultiTapCount >= settings.requiredTapCount)
                 {
                     OnDoubleTap.Invoke(DoubleTapDirection);
+                    StartCoroutine(BeginDoubleTapCooldown());
                     // Clean resets _lastFingerCount, so the early return does not skip anything
                     // needed.
                     Clean();

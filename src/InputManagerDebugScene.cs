@@ -18,6 +18,18 @@ public class InputManagerDebugScene : InputManager
 	private string _currentAction;
 	private string _currentSkill;
 
+	// The base Init turns the gestures off for the menus; this scene reads touches from the start.
+	private void Start()
+	{
+		SetInGameplayActive(true);
+	}
+
+	// Unity calls only the most-derived Update, so the texts are refreshed in LateUpdate.
+	private void LateUpdate()
+	{
+		DebugTextFields();
+	}
+
 	public override void UIButtonWasPressed(IUIButtonSkillSettingsSO information)
 	{
 		base.UIButtonWasPressed(information);

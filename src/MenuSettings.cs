@@ -106,10 +106,12 @@ public class MenuSettings : MenuScreen, IMenuSettings
 		{
 			//Give control back to the main menu//
 			MenuMainMenu.Instance.BackFromSettings ();
+			Singleton<InputManager>.Instance.SetAndroidBackButtonAction (MenuMainMenu.Instance.AndroidBackButtonAction);
 		} else//Otherwise if it's opened from level//
 		{
 			//Show pause buttons//
 			MenuPause.Instance.ToggleButtons (true);
+			Singleton<InputManager>.Instance.SetAndroidBackButtonAction (MenuPause.Instance.AndroidBackButtonAction);
 		}
 	}
 

@@ -59,7 +59,7 @@ namespace Player
 		{
 		}
 
-		public static void SetUpManagers(VFXsManager vfxs, AttackTriggersManager attackTriggers, ItemsManager items, LevelManager levels)
+		public static void SetUpManagers(VFXsManager vfxs, AttackTriggersManager attackTriggers)
 		{
 		}
 	}

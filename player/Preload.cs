@@ -55,7 +55,9 @@ namespace Player
 			var items = Kit.Obj<ItemsManager>("Items Manager", root);
 			var vfxs = Kit.Obj<VFXsManager>("VFXs Manager", root);
 			var attackTriggers = Kit.Obj<AttackTriggersManager>("Attack Triggers Manager", root);
-			Combat.SetUpManagers(vfxs, attackTriggers, items, levels);
+			Combat.SetUpManagers(vfxs, attackTriggers);
+			Graffiti.SetUpLevelManager(levels);
+			Items.SetUpManager(items);
 		}
 
 		static void InputObjects()

@@ -19,6 +19,20 @@ namespace Game.Tests
 			return Session.Start(scene);
 		}
 
+		/// <summary>
+		/// Starts the game and goes into level n as a player does: level select, the level's
+		/// button, the loading screen, a touch. Levels up to n count as cleared and seen.
+		/// </summary>
+		public static Session StartLevel(int number, string dataDir = null)
+		{
+			var session = Start(dataDir: dataDir);
+			var loader = LevelLoaderManager.Instance;
+			loader.maxClearedLevel.LocalValue = number;
+			loader.maxSeenLevel.LocalValue = number;
+			session.Run("press Play", "wait 1", "press Level" + number, "wait 2", "tap 0.8 0.5", "wait 1");
+			return session;
+		}
+
 		public static string NewDataDir()
 		{
 			var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));

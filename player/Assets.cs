@@ -63,13 +63,14 @@ namespace Player
 				new LoadingSceneTip { tip = "Tap on the right half to chain a combo.", neededRelease = 1 },
 				new LoadingSceneTip { tip = "Spray over the graffiti with your stencil for a bonus.", neededRelease = 2 },
 			});
-			Kit.Set(Release, "_unlockableMissions", new List<UnlockableMission>());
 
 			Stencils = Kit.Asset<StencilsManagerSettingsSO>("Stencils", s =>
 			{
 				s.stencils.Add(Stencil("Stencil Skull", true, Color.white));
 				s.stencils.Add(Stencil("Stencil Crown", false, Color.yellow));
 				s.stencils.Add(Stencil("Stencil Star", true, Color.red));
+				s.stencils.Add(Stencil("Stencil Flame", false, new Color(1f, 0.5f, 0f, 1f)));
+				s.stencils.Add(Stencil("Stencil Heart", false, Color.red));
 			});
 
 			LevelResults = Kit.Asset<MenuLevelResultsSettingsSO>("Level Results Settings", s =>

@@ -38,7 +38,7 @@ namespace Player
 				var go = Kit.Obj(name);
 				go.tag = "Enemy";
 				go.layer = LayerMask.NameToLayer("Enemies");
-				go.AddComponent<Rigidbody2D>();
+				go.AddComponent<Rigidbody2D>().gravityScale = 0f;
 				var vulnerable = go.AddComponent<BoxCollider2D>();
 				vulnerable.size = new Vector2(0.8f, 1.8f);
 				vulnerable.isTrigger = true;

@@ -58,7 +58,7 @@ namespace Player
 			var go = Kit.Obj("Sollavik", root);
 			go.tag = "Hero";
 			go.layer = LayerMask.NameToLayer("Heroes");
-			go.AddComponent<Rigidbody2D>();
+			go.AddComponent<Rigidbody2D>().gravityScale = 0f;
 			var vulnerable = go.AddComponent<BoxCollider2D>();
 			vulnerable.size = new Vector2(0.8f, 1.8f);
 			vulnerable.isTrigger = true;

@@ -29,18 +29,7 @@ namespace Player
 
 			var canvas = Kit.Ui<Canvas>("Input Debug", null).transform;
 			var input = Kit.Obj("Input");
-			input.AddComponent<LeanTouch>();
-			var drag = input.AddComponent<DragOnLeftScreen>();
-			var dodge = input.AddComponent<DoubleTapOnLeftScreen>();
-			var combo = input.AddComponent<TapOnRightScreen>();
-			var hold = input.AddComponent<TapHoldOnRightScreen>();
-			var hero = HeroSetup.Settings;
-			drag.settings = hero.movementSettings;
-			dodge.settings = hero.dodgeSettings;
-			combo.tapSettings = hero.comboTapSettings;
-			combo.comboSettings = hero.comboSettings;
-			combo.comboWeaponSettings = hero.comboWeaponSettings;
-			hold.settings = hero.chargedAttackSettings;
+			Preload.Gestures(input);
 			var debug = input.AddComponent<InputManagerDebugScene>();
 			debug.leftDebug = Kit.Text("Left Debug", canvas);
 			debug.rightDebug = Kit.Text("Right Debug", canvas);

@@ -96,14 +96,11 @@ namespace Player
 			});
 		}
 
-		/// <summary>
-		/// Normal: ten enemies to defeat, brutes joining after four kills. The weighted pick never
-		/// rolls the last slice (Random.Range(1, total)), so the rare brutes come first in the list.
-		/// </summary>
+		/// <summary>Normal: ten enemies to defeat, brutes joining after four kills.</summary>
 		static void Streets()
 		{
-			var enemies = Normal("Streets", 3, 3, Batch(Enemies.Brute, 2, 2, 1, EnemySpawnBatch.SpawnMoment.OnlyAfterXKills, 4),
-				Batch(Enemies.Thug, 8, 1, 3));
+			var enemies = Normal("Streets", 3, 3, Batch(Enemies.Thug, 8, 1, 3),
+				Batch(Enemies.Brute, 2, 2, 1, EnemySpawnBatch.SpawnMoment.OnlyAfterXKills, 4));
 			var music = Music("Streets Music");
 			EngineHost.RegisterScene("Streets", () => Hooks(Level("Streets", enemies, music, 15f, false)));
 		}

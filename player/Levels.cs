@@ -16,7 +16,7 @@ namespace Player
 
 		public static void Build()
 		{
-			EndlessMissions = new List<UnlockableMission>();
+			EndlessMissions = Missions.Build();
 			Settings = Kit.Asset<LevelLoaderManagerSettingsSO>("Level Loader Settings", s =>
 			{
 				s.nextReleaseImage = Kit.Art("Next Release");

@@ -33,7 +33,8 @@ namespace Player
 			{
 				var go = Kit.Obj(name);
 				go.AddComponent<SpriteRenderer>();
-				go.AddComponent<PooledSpriteRenderer>();
+				// The drag gesture keeps its cursors for good, through every scene load.
+				go.AddComponent<PooledSpriteRenderer>().defaultSceneLoadedAction = SceneLoadedAction.EActionToTake.Ignore;
 				return go;
 			});
 		}

@@ -63,20 +63,25 @@ namespace Player
 		static void InputObjects()
 		{
 			var root = Kit.PersistentRoot("Input");
-			root.AddComponent<LeanTouch>();
-			var drag = root.AddComponent<DragOnLeftScreen>();
-			var dodge = root.AddComponent<DoubleTapOnLeftScreen>();
-			var combo = root.AddComponent<TapOnRightScreen>();
-			var hold = root.AddComponent<TapHoldOnRightScreen>();
-			// The gestures start with the hero's settings; each level hooks them again.
+			Gestures(root);
+			root.AddComponent<InputManager>();
+		}
+
+		/// <summary>
+		/// LeanTouch and the four gestures an input manager reads, with the hero's settings; each
+		/// level hooks them again.
+		/// </summary>
+		public static void Gestures(GameObject go)
+		{
+			go.AddComponent<LeanTouch>();
 			var hero = HeroSetup.Settings;
-			drag.settings = hero.movementSettings;
-			dodge.settings = hero.dodgeSettings;
+			go.AddComponent<DragOnLeftScreen>().settings = hero.movementSettings;
+			go.AddComponent<DoubleTapOnLeftScreen>().settings = hero.dodgeSettings;
+			var combo = go.AddComponent<TapOnRightScreen>();
 			combo.tapSettings = hero.comboTapSettings;
 			combo.comboSettings = hero.comboSettings;
 			combo.comboWeaponSettings = hero.comboWeaponSettings;
-			hold.settings = hero.chargedAttackSettings;
-			root.AddComponent<InputManager>();
+			go.AddComponent<TapHoldOnRightScreen>().settings = hero.chargedAttackSettings;
 		}
 
 		static void MenuCamera()
@@ -109,6 +114,8 @@ namespace Player
 		static RectTransform BannerZone(Transform menu)
 		{
 			var zone = Kit.Ui("Banner Zone", menu).GetComponent<RectTransform>();
+			// Stretched over the whole menu with no offsets, as laid out in Unity.
+			zone.sizeDelta = Vector2.zero;
 			return zone;
 		}
 
@@ -324,8 +331,8 @@ namespace Player
 			hud.youWinGO = Kit.Text("You Win", t, "You win!").gameObject;
 			hud.youWinGO.SetActive(false);
 			hud.hudComboPrefab = Prefabs.HudCombo();
-			hud.movementHelperCursor = new ObjectSpawner(Prefabs.Cursor("Movement Cursor"));
-			hud.movementBackgroundHelperCursor = new ObjectSpawner(Prefabs.Cursor("Movement Origin Cursor"));
+			hud.movementHelperCursor = Kit.Spawner(Prefabs.Cursor("Movement Cursor"));
+			hud.movementBackgroundHelperCursor = Kit.Spawner(Prefabs.Cursor("Movement Origin Cursor"));
 			hud.tutorial = TutorialHud(t);
 			HudUltra(root);
 		}

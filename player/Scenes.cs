@@ -17,6 +17,7 @@ namespace Player
 			Kit.Reset();
 			Assets.Build();
 			HeroSetup.BuildSettings();
+			Items.Build();
 			Levels.Build();
 			EngineHost.RegisterScene(First, Preload.Build);
 			// The backdrop under the kept objects between a level and the menus.

@@ -19,6 +19,8 @@ namespace Player
 			var s = new StringBuilder();
 			s.AppendLine("scene: " + SceneManager.GetActiveScene().name);
 			s.AppendLine("menus: " + string.Join(", ", Shown<MenuScreen>().Where(m => m.IsShown()).Select(m => m.name)));
+			foreach (var menu in Shown<MenuScreen>().Where(m => m.IsShown() && m.bannerAdaptingZone != null))
+				s.AppendLine("banner zone " + menu.name + ": top " + Number(menu.bannerAdaptingZone.offsetMax.y));
 			foreach (var text in Shown<Text>())
 				s.AppendLine("text " + PathOf(text) + ": " + text.text);
 			foreach (var button in Shown<Button>())
@@ -35,7 +37,9 @@ namespace Player
 			foreach (var item in Shown<Item>())
 				s.AppendLine("item " + item.name + " at " + Position(item.transform));
 			foreach (var graffiti in Shown<GraffitiSpawn>())
-				s.AppendLine("graffiti " + graffiti.name + " at " + Position(graffiti.transform) + " " + SpriteOf(graffiti));
+				s.AppendLine("graffiti " + graffiti.name + " at " + Position(graffiti.transform) + " " + SpriteOf(graffiti.graffitiImage));
+			if (LevelInformation.Instance != null && LevelInformation.Instance.Rooms != null)
+				s.AppendLine("camera room: " + Room(LevelInformation.Instance.Rooms.Rooms[0].Dimensions));
 			if (LevelInformation.Instance != null)
 				s.AppendLine("score: " + LevelManager.Instance.LevelScore + " (points " + LevelManager.Instance.LevelRawScore + ", bonus " + LevelManager.Instance.LevelBonus + ")");
 			return s.ToString().TrimEnd();
@@ -61,6 +65,8 @@ namespace Player
 
 		static string SpriteOf(Component component)
 		{
+			if (component is Image image)
+				return image.sprite != null ? image.sprite.name : "(no sprite)";
 			var renderer = component.GetComponentInChildren<SpriteRenderer>();
 			return renderer != null && renderer.sprite != null ? renderer.sprite.name : "(no sprite)";
 		}
@@ -68,6 +74,11 @@ namespace Player
 		static string Position(Transform t)
 		{
 			return "(" + Number(t.position.x) + ", " + Number(t.position.y) + ")";
+		}
+
+		static string Room(Rect room)
+		{
+			return "(" + Number(room.x) + ", " + Number(room.y) + ") " + Number(room.width) + "x" + Number(room.height);
 		}
 
 		static string Number(float value)

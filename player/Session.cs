@@ -108,11 +108,13 @@ namespace Player
 
 		void Press(string name)
 		{
+			// Of two menus open at once (the endless screen over the level select), the one drawn on
+			// top, later in the hierarchy, gets the click.
 			var button = UnityEngine.Object.FindObjectsOfType<Button>()
-				.FirstOrDefault(b => b.gameObject.name == name && b.IsActive() && b.IsInteractable());
+				.LastOrDefault(b => b.gameObject.name == name && b.IsActive() && b.IsInteractable());
 			if (button == null)
 				throw new CommandException("no active, interactable button '" + name + "' on screen");
-			button.onClick.Invoke();
+			Handle(() => button.onClick.Invoke());
 			EngineHost.Frame();
 		}
 
@@ -122,7 +124,7 @@ namespace Player
 				.FirstOrDefault(s => s.gameObject.name == name && s.IsActive());
 			if (slider == null)
 				throw new CommandException("no active slider '" + name + "' on screen");
-			slider.value = value;
+			Handle(() => slider.value = value);
 			EngineHost.Frame();
 		}
 
@@ -158,6 +160,22 @@ namespace Player
 			LeanTouch.ReleaseTouch(TouchId);
 			fingerDown = false;
 			Frames(2);
+		}
+
+		/// <summary>
+		/// An exception in a UI handler is logged and the game goes on, as under Unity's event
+		/// system.
+		/// </summary>
+		static void Handle(Action uiEvent)
+		{
+			try
+			{
+				uiEvent();
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
 		}
 
 		static void Frames(int count)

@@ -56,11 +56,9 @@ public abstract class APooledObject : CustomMonoBehaviour, IPooledObject
 					break;
 				case SceneLoadedAction.EActionToTake.Disable:
 					gameObject.SetActive( false );
-					// Deactivation has already called OnDespawn through OnDisable. If the object
-					// is not parented under the pool's transform, it is handed back. Pool is read
-					// here before Despawn's own null check, so it must be set on this path.
-					if ( gameObject.transform.parent != Pool.PoolTransform )
-						Despawn();
+					// Deactivation has already called OnDespawn through OnDisable. It is handed
+					// back even under the pool's transform, so the pool frees its index.
+					Despawn();
 					break;
 				default:
 					break;
@@ -88,8 +86,7 @@ public abstract class APooledObject : CustomMonoBehaviour, IPooledObject
 							break;
 						case SceneLoadedAction.EActionToTake.Disable:
 							gameObject.SetActive( false );
-							if ( gameObject.transform.parent != Pool.PoolTransform )
-								Despawn();
+							Despawn();
 							break;
 						default:
 							break;
@@ -104,8 +101,7 @@ public abstract class APooledObject : CustomMonoBehaviour, IPooledObject
 						break;
 					case SceneLoadedAction.EActionToTake.Disable:
 						gameObject.SetActive( false );
-						if ( gameObject.transform.parent != Pool.PoolTransform )
-							Despawn();
+						Despawn();
 						break;
 					default:
 						break;

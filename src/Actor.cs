@@ -275,6 +275,7 @@ public class Actor : APooledObject, IActor
 
     public void ClampPositionToLevel()
     {
+        if (LevelInformation.Instance == null) return;
         Vector2 pos = LevelInformation.Instance.ClampInsideArea(FloorPosition);
 
         Vector2 newPos = pos;

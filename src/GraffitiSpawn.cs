@@ -272,7 +272,7 @@ public class GraffitiSpawn : APooledObject
 	}
 	public void SuccessfulGraffitiOverwrite()
 	{
-		graffitiImage.sprite = StencilsManager.Instance.AvailableStencils[StencilsManager.Instance.selectedIndex].Spr;
+		graffitiImage.sprite = StencilsManager.Instance.SelectedStencil.Spr;
 		graffitiImage.color = Color.white;
 		MakePermanent();
 		// Integer division gives one extra multiple of the score per 10 combo hits. For example,

@@ -181,7 +181,7 @@ public class GraffitiSpawner : CustomMonoBehaviour
     public void SetInteractableArea(GraffitiSpawn spawn, RectangleArea2D containerArea)
     {
         float multipler = GRAFFITIING_ENEMY_EXIT_TIME;
-        spawn.interactableArea.size = new Vector2(spawn.interactableArea.size.x * multipler, spawn.interactableArea.size.y);
+        spawn.interactableArea.size = new Vector2(spawn.graffitiImage.rectTransform.sizeDelta.x * multipler, spawn.interactableArea.size.y);
     }
     #endregion
 

@@ -364,6 +364,7 @@ public class HUD : MenuScreen, IHUD
         if (!abandoningLevel) // If abandoning level, music stops, not pauses
         {
             LevelInformation.Instance.ResumeMusic();
+            InputManager.Instance.SetAndroidBackButtonAction(AndroidBackButtonAction);
         }
     }
 

@@ -57,7 +57,7 @@ public class ItemSpawner : CustomMonoBehaviour
 			float total = 0;
 			foreach (CrateEntry entry in crateList)
 			{
-				if (entry.toSpawn.destructible.unlocked)
+				if (entry.toSpawn.destructible.unlocked.SimulatedLocalValue)
 				{
 					total += entry.RealWeight;
 				}
@@ -78,7 +78,7 @@ public class ItemSpawner : CustomMonoBehaviour
 
 			foreach (CrateEntry entry in crateList)
 			{
-				if (!entry.toSpawn.destructible.unlocked){
+				if (!entry.toSpawn.destructible.unlocked.SimulatedLocalValue){
 					continue;
 				}
 

@@ -158,7 +158,7 @@ public class LevelSelectButton : CustomMonoBehaviour
     {
         MenuMainMenu.Instance.StopMenusMusic();
 
-        if (Singleton<LevelLoaderManager>.Instance.maxSeenLevel.LocalValue < levelInformation.levelNumber && !forceSkipVideo)
+        if ((Singleton<LevelLoaderManager>.Instance.maxSeenLevel.LocalValue < levelInformation.levelNumber && !forceSkipVideo) || (levelInformation.isEndless && !skipEndlessScreen))
         {
             //Show the black background while the video plays
             ShowBlackBackground(skipEndlessScreen);

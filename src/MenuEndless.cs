@@ -62,8 +62,8 @@ public class MenuEndless : MenuScreen, IMenuEndless
 
         //Show high score
         System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-        // Puts a comma after every third character of the plain score string.
-        stringBuilder.Append(endlessInformation.bestScoreVariable.SimulatedLocalValue.ToString().AddCharEveryNthChar(',', 3));
+        // Puts a comma after every third character, counted from the end of the plain score string.
+        stringBuilder.Append(endlessInformation.bestScoreVariable.SimulatedLocalValue.ToString().AddCharEveryNthChar(',', 3, true));
         _highScore.text = stringBuilder.ToString();
 
         if(ServiceLocator.UnlockablesManager.AllEndlessReleaseMissionsCleared)

@@ -118,6 +118,7 @@ public class MenuPause : MenuScreen, IMenuPause
 
 		//Make sure to resume the game//
 		HUD.Instance.ResumeGame (true);
+		LevelInformation.Instance.StopMusic ();
 		//End the level//
 		LevelManager.Instance.AbandonLevel ();
 

@@ -327,8 +327,8 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
     }
 
     /// <summary>
-    /// Each batch calls InitializePool, which starts IEInitializePool again with that batch size as
-    /// its target.
+    /// Each batch is added directly; going through InitializePool would read the Gradually preload
+    /// option again and start a new gradual increase per batch, without end.
     /// </summary>
     private IEnumerator IEGraduallyIncreasePool(int targetAmount, int incrementSize, float poolingOffset)
     {
@@ -336,7 +336,7 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
         {
             // The last batch is trimmed to reach the target exactly: target 10, count 8, increment
             // 5 gives 2.
-            InitializePool(null, pooledObjects.Count + incrementSize > targetAmount ? targetAmount - pooledObjects.Count : incrementSize);
+            for (int i = pooledObjects.Count + incrementSize > targetAmount ? targetAmount - pooledObjects.Count : incrementSize; i > 0; i--) IncreasePoolSize();
             yield return new WaitForSeconds(poolingOffset);
         }
     }
@@ -494,7 +494,7 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
     {
         //Manual pooling initialization
         //Will pool automatically when requested using ObjectPoolManager
-        if (pooledObject != null || settings != null) Init();
+        if (pooledObject == null && settings != null) Init();
     }
     #endregion
 

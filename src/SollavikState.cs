@@ -105,8 +105,8 @@ public class SollavikState : HeroState, ISollavikState
 	public override void CleanUltra()
 	{
 		base.CleanUltra();
-		// Uses the last spawned beam, so CreateUltraBeam must have run before this.
-		_spawnedUltra.Despawn();
+		// Uses the last spawned beam; none yet when the ultra is quit before CreateUltraBeam.
+		if (_spawnedUltra != null) _spawnedUltra.Despawn();
 	}
 
 	public override void AttackCharged()

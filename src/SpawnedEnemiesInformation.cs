@@ -114,9 +114,9 @@ public class SpawnedEnemiesInformation : CustomBaseClass
         {
             if (_toSpawnInfo.LevelType == EnemySpawnSO.ELevelType.Waves)
             {
-                // Only true on the final wave, and only once every batch of that wave has nothing
-                // left to spawn.
-                return ToSpawnInfo.FinalWave == _currentWave && IsWaveCleared;
+                // True from the final wave on (its last kill moves the counter past it), and only
+                // once every batch of that wave has nothing left to spawn.
+                return ToSpawnInfo.FinalWave <= _currentWave && IsWaveCleared;
             }
             if (_toSpawnInfo.LevelType == EnemySpawnSO.ELevelType.TotalToSpawn)
             {
@@ -265,7 +265,7 @@ public class SpawnedEnemiesInformation : CustomBaseClass
 
     /// <summary>
     /// Weighted random pick: each batch takes a slice of SpawnChance * AmountToSpawn, and a roll in
-    /// 1..total-1 walks down the slices. It recurses until the enemy cap, the spawn budget or the
+    /// 1..total walks down the slices. It recurses until the enemy cap, the spawn budget or the
     /// spawnable batches run out.
     /// </summary>
     public void TryToSpawnNextEnemyFromBatch()
@@ -276,9 +276,9 @@ public class SpawnedEnemiesInformation : CustomBaseClass
         var collectiveSpawnWeights = CollectiveSpawnChanceOfSpawnableEnemies;
         if (StillSpawnableEnemyBatches.Count <= 0) return;
 
-        // Random.Range with ints leaves out the upper bound, so the roll never equals the
-        // collective weight.
-        var enemyWeight = StillSpawnableEnemyBatches.Count == 1 ? 1 : UnityEngine.Random.Range(1, collectiveSpawnWeights);
+        // Random.Range with ints leaves out the upper bound, so + 1 lets the roll reach the
+        // collective weight (the last batch's slice).
+        var enemyWeight = StillSpawnableEnemyBatches.Count == 1 ? 1 : UnityEngine.Random.Range(1, collectiveSpawnWeights + 1);
 
         foreach (var batch in EnemiesToSpawn)
         {

@@ -171,7 +171,10 @@ public class UnlockablesManager: CustomMonoBehaviour, IUnlockablesManager
 	{
 		// If there is no current mission...
 		if (CurrentMission == null)
+		{
+			MenuLevelResults.Instance.PrepareEndlessLevelEnd(false, null);
 			return;
+		}
 		
 		// Make sure the target level AND the target score have been achieved...
 		// Make sure the level number is the same as the current mission's

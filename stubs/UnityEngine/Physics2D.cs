@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: 2D colliders, trigger messages and Rigidbody2D motion. Run once
-// per fixed step by the player loop; rotation is ignored.
+// Stand-in for the Unity engine: 2D colliders, trigger messages and Rigidbody2D motion (with
+// gravity on dynamic bodies). Run once per fixed step by the player loop; rotation is ignored.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +19,9 @@ namespace UnityEngine
 		public Vector2 offset { get; set; }
 
 		internal Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
+
+		// As in Unity, a collider disabled or deactivated loses its ignored pairs.
+		internal override void EngineDisable() { Physics2D.ForgetIgnored(this); }
 
 		public Bounds bounds { get { return new Bounds(WorldCenter, WorldExtents * 2f); } }
 
@@ -71,6 +74,8 @@ namespace UnityEngine
 
 		public RigidbodyType2D bodyType { get; set; }
 		public Vector2 velocity { get; set; }
+		/// <summary>Host-facing: 1 as in Unity; bodies that walk on the floor band are given 0.</summary>
+		public float gravityScale { get; set; } = 1f;
 
 		/// <summary>The transform's world position.</summary>
 		public Vector2 position
@@ -96,6 +101,8 @@ namespace UnityEngine
 			}
 			if (bodyType == RigidbodyType2D.Static)
 				return;
+			if (bodyType == RigidbodyType2D.Dynamic)
+				velocity += Physics2D.Gravity * (gravityScale * dt);
 			if (velocity != Vector2.zero)
 				position += velocity * dt;
 		}
@@ -103,6 +110,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
+		internal static readonly Vector2 Gravity = new Vector2(0f, -9.81f);
 		static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
 		static readonly List<(Collider2D a, Collider2D b)> touching = new List<(Collider2D, Collider2D)>();
 
@@ -118,6 +126,11 @@ namespace UnityEngine
 				ignored.Remove((collider1, collider2));
 				ignored.Remove((collider2, collider1));
 			}
+		}
+
+		internal static void ForgetIgnored(Collider2D collider)
+		{
+			ignored.RemoveWhere(pair => pair.Item1 == collider || pair.Item2 == collider);
 		}
 
 		internal static void Clear()

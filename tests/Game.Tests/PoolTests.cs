@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class PoolTests
+	{
+		const string Quit = "press Pause|wait 1|press Quit|wait 1|press Yes|wait 3";
+
+		[Fact]
+		public void DefeatedEnemiesComeBackFromThePoolAndQuittingLeavesNoLevelObjectActive()
+		{
+			var session = Play.StartLevel(4);
+			var error = Console.Error;
+			var errors = new StringWriter();
+			Console.SetError(errors);
+			string level, menu;
+			int defeated;
+			try
+			{
+				for (int i = 0; i < 40; i++)
+					session.Run("tap 0.8 0.5", "wait 0.2");
+				level = session.Run("screen");
+				defeated = LevelManager.Instance.SpawnedEnemiesInfo.DefeatedEnemies;
+				menu = session.Run(Quit.Split('|').Append("screen").ToArray());
+			}
+			finally { Console.SetError(error); }
+
+			var thugs = Pool("Thug").pooledObjects;
+			var spawned = defeated + Regex.Matches(level, "enemy Thug").Count;
+			Assert.True(defeated >= 3);
+			Assert.True(thugs.Count < spawned, thugs.Count + " thugs pooled for " + spawned + " spawned");
+			Assert.Contains("enemy Thug(Clone)", level);
+			Assert.Contains("menus: Main Menu", menu);
+			Assert.DoesNotContain("enemy ", menu);
+			Assert.All(UnityEngine.Object.FindObjectsOfType<APooledObject>().Where(o => o.Pool != null), o => Assert.IsType<PooledSpriteRenderer>(o));
+			Assert.Equal("", errors.ToString());
+		}
+
+		[Fact]
+		public void AGradualPoolAddsOneBatchPerIntervalUpToItsSizeAndGrowsByOneWhenAllAreInUse()
+		{
+			var session = Play.Start();
+			var settings = ScriptableObject.CreateInstance<ObjectPoolSettingsSO>();
+			settings.preLoadOptions = ObjectPoolSettingsSO.PreLoadOptions.Gradually;
+			settings.initialPoolSize = 3;
+			settings.graduallyIncreasePoolSettingsSO = ScriptableObject.CreateInstance<GraduallyIncreasePoolSettingsSO>();
+			settings.graduallyIncreasePoolSettingsSO.timeBetweenBatchSpawn = 0.5f;
+			settings.pooledObject = EngineHost.CreatePrefab(() => new GameObject("Spark").AddComponent<PooledObject>().gameObject);
+			ObjectPoolManager.Instance.CreatePool(settings);
+			var pool = Pool("Spark");
+
+			Assert.Single(pool.pooledObjects);
+			session.Run("wait 0.6");
+			Assert.Equal(2, pool.pooledObjects.Count);
+			session.Run("wait 2");
+			Assert.Equal(3, pool.pooledObjects.Count);
+			for (int i = 0; i < 4; i++)
+				pool.Spawn();
+			Assert.Equal(4, pool.pooledObjects.Count);
+		}
+
+		[Fact]
+		public void EnemiesAliveWhenTheLevelIsQuitAreHandedBackAndReusedNextTime()
+		{
+			var session = Play.StartLevel(4);
+			session.Run("wait 3");
+			var alive = UnityEngine.Object.FindObjectsOfType<Enemy>().Select(e => e.gameObject).ToList();
+			var pooled = Pool("Thug").pooledObjects.Count;
+
+			session.Run(Quit.Split('|'));
+			session.Run("press Play", "wait 1", "press Level4", "wait 2", "tap 0.8 0.5", "wait 4");
+
+			var again = UnityEngine.Object.FindObjectsOfType<Enemy>().Select(e => e.gameObject).ToList();
+			Assert.Equal(3, alive.Count);
+			Assert.Equal(3, again.Count);
+			Assert.All(again, e => Assert.Contains(e, alive));
+			Assert.Equal(pooled, Pool("Thug").pooledObjects.Count);
+		}
+
+		static ObjectPool Pool(string prefab)
+		{
+			var pools = ObjectPoolManager.Instance.allObjectPools;
+			return pools[pools.Keys.First(k => k.name == prefab)];
+		}
+	}
+}

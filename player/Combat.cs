@@ -112,26 +112,20 @@ namespace Player
 
 		public static void SetUpHero(SollavikState state)
 		{
-			state.skateboardPool = Spawner(Skateboard(HeroSetup.Settings.chargedComboSettings));
-			state.ultraBeamSpawner = Spawner(UltraBeam());
+			state.skateboardPool = Kit.Spawner(Skateboard(HeroSetup.Settings.chargedComboSettings));
+			state.ultraBeamSpawner = Kit.Spawner(UltraBeam());
 			state.ultraComboSettings = Kit.Asset<ComboSettingsSO>("Sollavik Ultra Combo", c =>
 				c.comboChainValues.Add(new ComboChainElement { damageAmount = 2f, force = 2f, forceDamp = 10f }));
 		}
 
 		public static void SetUpManagers(VFXsManager vfxs, AttackTriggersManager attackTriggers)
 		{
-			attackTriggers.attackTriggerSpawner = Spawner(AttackTrigger());
+			attackTriggers.attackTriggerSpawner = Kit.Spawner(AttackTrigger());
 			Kit.Set(attackTriggers, "onHitClips", Kit.Asset<Sakura.RandomAudioClipSO>("Attack Hit Sounds", r =>
 				r.clips = new List<Sakura.AudioClipSO> { Assets.Sound("Hit 1"), Assets.Sound("Hit 2") }));
-			vfxs.vfxSpawner = Spawner(Effects());
-			vfxs.vfxUltraChargeSpawner = Spawner(Particles("Ultra Charge", 1.5f));
-			vfxs.healVfxSpawner = Spawner(Particles("Heal", 1f));
-		}
-
-		/// <summary>A spawner as the inspector leaves it: its pool is found on first use.</summary>
-		static ObjectSpawner Spawner(GameObject prefab)
-		{
-			return Kit.Set(new ObjectSpawner(null), "_toSpawn", prefab);
+			vfxs.vfxSpawner = Kit.Spawner(Effects());
+			vfxs.vfxUltraChargeSpawner = Kit.Spawner(Particles("Ultra Charge", 1.5f));
+			vfxs.healVfxSpawner = Kit.Spawner(Particles("Heal", 1f));
 		}
 
 		/// <summary>

@@ -34,7 +34,7 @@ namespace Player
 		/// <summary>The glow spawner as the inspector leaves it: its pool is found on first use.</summary>
 		public static void SetUpManager(ItemsManager items)
 		{
-			Kit.Set(items, "_itemGlow", Kit.Set(new ObjectSpawner(null), "_toSpawn", glow));
+			Kit.Set(items, "_itemGlow", Kit.Spawner(glow));
 		}
 
 		/// <summary>

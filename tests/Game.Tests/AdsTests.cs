@@ -1,7 +1,4 @@
-using System;
-using System.IO;
 using GoogleMobileAds.Api;
-using Player;
 using Xunit;
 
 namespace Game.Tests
@@ -11,29 +8,14 @@ namespace Game.Tests
 		const string QuitFromPause = "press Quit|wait 0.5|press Yes|wait 2|screen";
 		const string Shown = "[ads] interstitial shown";
 
-		/// <summary>Runs the commands and returns the screen, what was printed and what was logged.</summary>
-		static (string screen, string printed, string errors) Capture(Session session, string commands)
-		{
-			var console = (Console.Out, Console.Error);
-			var printed = new StringWriter();
-			var errors = new StringWriter();
-			Console.SetOut(printed);
-			Console.SetError(errors);
-			try { return (session.Run(commands.Split('|')), printed.ToString(), errors.ToString()); }
-			finally
-			{
-				Console.SetOut(console.Item1);
-				Console.SetError(console.Item2);
-			}
-		}
-
 		[Fact]
 		public void ALoadedBannerTakesItsRoomOnMenusAndLevelAndTheBonusCounts()
 		{
 			var session = Play.StartLevel(4);
 			LevelManager.Instance.AddScore(100);
 			LevelManager.Instance.AddBonus(40);
-			var (screen, _, errors) = Capture(session, "press Pause|screen");
+			string screen = null;
+			var errors = Play.Capture(() => screen = session.Run("press Pause", "screen")).errors;
 
 			Assert.True(AdsManager.Instance.ShowingAds);
 			Assert.Contains("banner zone HUD: top -125", screen);
@@ -46,14 +28,15 @@ namespace Game.Tests
 		public void QuittingTwiceWithinTheSpacingShowsOneInterstitial()
 		{
 			var session = Play.StartLevel(4);
-			var first = Capture(session, "press Pause|wait 180|" + QuitFromPause);
-			var second = Capture(session, "press Play|wait 1|press Level4|wait 2|tap 0.8 0.5|wait 1|press Pause|wait 1|" + QuitFromPause);
+			string firstScreen = null, secondScreen = null;
+			var first = Play.Capture(() => firstScreen = session.Run(("press Pause|wait 180|" + QuitFromPause).Split('|')));
+			var second = Play.Capture(() => secondScreen = session.Run(("press Play|wait 1|press Level4|wait 2|tap 0.8 0.5|wait 1|press Pause|wait 1|" + QuitFromPause).Split('|')));
 
 			Assert.Contains(Shown, first.printed);
 			Assert.DoesNotContain(Shown, second.printed);
-			Assert.Contains("menus: Main Menu", first.screen);
-			Assert.Contains("banner zone Main Menu: top -125", first.screen);
-			Assert.Contains("menus: Main Menu", second.screen);
+			Assert.Contains("menus: Main Menu", firstScreen);
+			Assert.Contains("banner zone Main Menu: top -125", firstScreen);
+			Assert.Contains("menus: Main Menu", secondScreen);
 			Assert.Equal("", first.errors + second.errors);
 		}
 
@@ -69,10 +52,11 @@ namespace Game.Tests
 				Assert.False(AdsManager.Instance.ShowingAds);
 				Assert.Equal(100u, LevelManager.Instance.RealScore);
 
-				var quit = Capture(session, "press Pause|wait 180|" + QuitFromPause);
+				string screen = null;
+				var quit = Play.Capture(() => screen = session.Run(("press Pause|wait 180|" + QuitFromPause).Split('|')));
 				Assert.DoesNotContain(Shown, quit.printed);
-				Assert.Contains("scene: Empty", quit.screen);
-				Assert.Contains("menus: Main Menu", quit.screen);
+				Assert.Contains("scene: Empty", screen);
+				Assert.Contains("menus: Main Menu", screen);
 				Assert.Equal("", quit.errors);
 			}
 			finally

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -35,17 +34,6 @@ namespace Game.Tests
 				session.Run("wait 0.1");
 			}
 			throw new Exception("no enemy came near the hero");
-		}
-
-		/// <summary>Runs the commands and returns what the game wrote to standard error.</summary>
-		static string Errors(Action play)
-		{
-			var console = Console.Error;
-			var errors = new StringWriter();
-			Console.SetError(errors);
-			try { play(); }
-			finally { Console.SetError(console); }
-			return errors.ToString();
 		}
 
 		[Fact]
@@ -103,7 +91,7 @@ namespace Game.Tests
 		{
 			var session = Play.StartLevel(4);
 			var enemy = Near(session);
-			var errors = Errors(() =>
+			var errors = Play.Capture(() =>
 			{
 				session.Run("tap 0.8 0.5", "wait 0.2");
 				Assert.Equal(2f, enemy.CurrentHP);
@@ -116,7 +104,7 @@ namespace Game.Tests
 					session.Run("tap 0.8 0.5", "wait 0.3");
 				}
 				session.Run("wait 4");
-			});
+			}).errors;
 
 			Assert.True(enemy.IsDefeated);
 			Assert.DoesNotContain(enemy, LevelManager.Instance.SpawnedEnemiesInfo.SpawnedEnemies);

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Sakura;
 using Xunit;
 
@@ -16,7 +14,7 @@ namespace Game.Tests
 			string endless = null, page2 = null, results = "", again = null;
 			int kills = 0, maxEnemies = 0;
 			float itemChance = 0;
-			var errors = Errors(() =>
+			var errors = Play.Capture(() =>
 			{
 				endless = session.Run("screen");
 				page2 = session.Run("press Unlocks", "wait 1", "press Next Missions", "press Mission1", "screen");
@@ -28,7 +26,7 @@ namespace Game.Tests
 				for (int i = 0; i < 60 && !results.Contains("scene: Empty"); i++)
 					results = session.Run("wait 5", "screen");
 				again = Play.Start(dataDir: dir).Run("press Play", "wait 1", "press Level6", "wait 1", "screen");
-			});
+			}).errors;
 
 			Assert.Contains("menus: Level Select, Endless Menu", endless);
 			Assert.Contains("text Endless Menu/Title: Alley", endless);
@@ -71,16 +69,6 @@ namespace Game.Tests
 			Assert.Equal((false, false, "Crown Stencil"), below);
 			Assert.Equal((true, true, "Metal Crate"), at);
 			Assert.False(shown.activeSelf);
-		}
-
-		static string Errors(Action run)
-		{
-			var errors = new StringWriter();
-			var console = Console.Error;
-			Console.SetError(errors);
-			try { run(); }
-			finally { Console.SetError(console); }
-			return errors.ToString();
 		}
 	}
 }

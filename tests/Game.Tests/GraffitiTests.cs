@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Text.RegularExpressions;
 using Player;
 using Xunit;
@@ -45,21 +44,11 @@ namespace Game.Tests
 			return int.Parse(Regex.Match(screen, @"bonus (\d+)\)").Groups[1].Value);
 		}
 
-		static string Errors(Action play)
-		{
-			var console = Console.Error;
-			var errors = new StringWriter();
-			Console.SetError(errors);
-			try { play(); }
-			finally { Console.SetError(console); }
-			return errors.ToString();
-		}
-
 		[Fact]
 		public void SprayingAGraffitiPutsTheStencilThereAndAddsItsPhaseBonus()
 		{
 			(string kind, string screen) sprayed = default;
-			var errors = Errors(() => sprayed = Spray(Play.StartLevel(4), 1));
+			var errors = Play.Capture(() => sprayed = Spray(Play.StartLevel(4), 1)).errors;
 
 			Assert.Matches(@"graffiti Graffiti\(Clone\) at .* Stencil Skull", sprayed.screen);
 			Assert.Equal(sprayed.kind == "Tag" ? 100 : 150, Bonus(sprayed.screen));
@@ -73,7 +62,7 @@ namespace Game.Tests
 			var dir = Play.NewDataDir();
 			Play.Start(dataDir: dir).Run("press Stencil", "wait 1", "press Next", "press Back", "wait 1");
 			(string kind, string screen) sprayed = default;
-			var errors = Errors(() => sprayed = Spray(Play.StartLevel(4, dir), 1));
+			var errors = Play.Capture(() => sprayed = Spray(Play.StartLevel(4, dir), 1)).errors;
 
 			Assert.Matches(@"graffiti Graffiti\(Clone\) at .* Stencil Star", sprayed.screen);
 			Assert.DoesNotContain("Graffiti", errors);

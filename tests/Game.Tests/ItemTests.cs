@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using Player;
 using Xunit;
@@ -13,11 +12,8 @@ namespace Game.Tests
 		public void AHitCrateBreaksIntoFoodThatHealsTheHeroAndFillsTheUltra()
 		{
 			var session = Play.StartLevel(4);
-			var errors = new StringWriter();
-			var console = Console.Error;
-			Console.SetError(errors);
 			string screen = "";
-			try
+			var errors = Play.Capture(() =>
 			{
 				var hero = (Hero)Hero.Instance;
 				hero.Invulnerable = true;
@@ -37,14 +33,13 @@ namespace Game.Tests
 				foreach (var food in UnityEngine.Object.FindObjectsOfType<Food>())
 					WalkTo(session, food.transform.position.x, food.transform.position.y);
 				screen = session.Run("wait 0.5", "screen");
-			}
-			finally { Console.SetError(console); }
+			}).errors;
 
 			Assert.Matches(@"hero Sollavik at \(.*\) hp 60/100", screen);
 			Assert.Contains("image HUD/Bars Bg/Ultra: Ultra Bar fill 0.1", screen);
 			Assert.DoesNotContain("item ", screen);
 			// UnlockablesManager.Start's throw is the endless issue's.
-			Assert.DoesNotContain(errors.ToString().Split("Exception: ").Skip(1), e => !e.Contains("UnlockablesManager.Start"));
+			Assert.DoesNotContain(errors.Split("Exception: ").Skip(1), e => !e.Contains("UnlockablesManager.Start"));
 		}
 
 		/// <summary>A cleared mission sets its reward's saved flag (UnlockablesManager.AttemptToUnlockReward).</summary>

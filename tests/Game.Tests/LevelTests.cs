@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using Sakura;
 using Xunit;
@@ -12,24 +10,14 @@ namespace Game.Tests
 		public void APlayableLevelPlaysItsMovieShowsTheLoadingScreenAndStartsOnTouch()
 		{
 			var session = Play.Start();
-			var console = (Console.Out, Console.Error);
-			var printed = new StringWriter();
-			var errors = new StringWriter();
-			Console.SetOut(printed);
-			Console.SetError(errors);
-			string loading, level;
-			try
+			string loading = null, level = null;
+			var (printed, errors) = Play.Capture(() =>
 			{
 				loading = session.Run("press Play", "wait 1", "press Level1", "wait 3", "screen");
 				level = session.Run("tap 0.8 0.5", "wait 1", "screen");
-			}
-			finally
-			{
-				Console.SetOut(console.Item1);
-				Console.SetError(console.Item2);
-			}
+			});
 
-			Assert.Contains("[movie] Intro.mp4", printed.ToString());
+			Assert.Contains("[movie] Intro.mp4", printed);
 			Assert.Equal(1, LevelLoaderManager.Instance.maxSeenLevel.LocalValue);
 			Assert.Contains("scene: Preload", loading);
 			Assert.Contains("image Level Select/Loading Screen: Tutorial1 Loading Screen", loading);
@@ -45,7 +33,7 @@ namespace Game.Tests
 			Assert.Contains("hero Sollavik at (0, -2.5) hp 100/100 Waiting", level);
 			Assert.True(InputManager.Instance.InActiveGameplay);
 			Assert.True(ServiceLocator.AudioPlayer.IsThisSFXPlaying(LevelInformation.Instance.Music));
-			Assert.Equal("", errors.ToString());
+			Assert.Equal("", errors);
 		}
 
 		[Fact]
@@ -53,14 +41,10 @@ namespace Game.Tests
 		{
 			var session = Play.Start();
 			LevelLoaderManager.Instance.maxSeenLevel.LocalValue = 1;
-			var console = Console.Out;
-			var printed = new StringWriter();
-			Console.SetOut(printed);
-			string loading;
-			try { loading = session.Run("press Play", "wait 1", "press Level1", "wait 3", "screen"); }
-			finally { Console.SetOut(console); }
+			string loading = null;
+			var printed = Play.Capture(() => loading = session.Run("press Play", "wait 1", "press Level1", "wait 3", "screen")).printed;
 
-			Assert.DoesNotContain("[movie]", printed.ToString());
+			Assert.DoesNotContain("[movie]", printed);
 			Assert.Contains("image Level Select/Loading Screen: Tutorial1 Loading Screen", loading);
 		}
 

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -17,14 +15,10 @@ namespace Game.Tests
 			levels.Single(l => l.sceneToLoad == "Rooftops").bestScoreVariable.SimulatedLocalValue = 300;
 			levels.Single(l => l.isEndless).bestScoreVariable.SimulatedLocalValue = 5000;
 
-			var console = Console.Out;
-			var printed = new StringWriter();
-			Console.SetOut(printed);
-			try { session.Run("press Leaderboards"); }
-			finally { Console.SetOut(console); }
+			var printed = Play.Capture(() => session.Run("press Leaderboards")).printed;
 			var screen = session.Run("press Stencil", "wait 1", "press Back", "wait 1", "screen");
 
-			Assert.Contains("[leaderboard LEADERBOARD_ID_PLACEHOLDER] 1. Player 1500", printed.ToString());
+			Assert.Contains("[leaderboard LEADERBOARD_ID_PLACEHOLDER] 1. Player 1500", printed);
 			Assert.Contains("text Main Menu/Score: " + 1500.ToString("0,0"), screen);
 		}
 

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -41,14 +40,10 @@ namespace Game.Tests
 
 			Assert.Contains("menus: Confirmation Menu", session.Run("press Pause", "press Quit", "screen"));
 			Assert.Contains("menus: Pause Menu", session.Run("press No", "screen"));
-			var console = Console.Out;
-			var printed = new StringWriter();
-			Console.SetOut(printed);
-			string menu;
-			try { menu = session.Run("press Quit", "press Yes", "wait 2", "screen"); }
-			finally { Console.SetOut(console); }
+			string menu = null;
+			var printed = Play.Capture(() => menu = session.Run("press Quit", "press Yes", "wait 2", "screen")).printed;
 
-			Assert.Contains("[ads] interstitial shown", printed.ToString());
+			Assert.Contains("[ads] interstitial shown", printed);
 			Assert.Contains("scene: Empty", menu);
 			Assert.Contains("menus: Main Menu" + Environment.NewLine, menu);
 			Assert.Equal(1f, Time.timeScale);

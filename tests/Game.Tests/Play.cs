@@ -48,5 +48,22 @@ namespace Game.Tests
 				output = session.Run(command);
 			return output;
 		}
+
+		/// <summary>Runs the play with the game's standard output and error captured, and returns both.</summary>
+		public static (string printed, string errors) Capture(Action play)
+		{
+			var console = (Console.Out, Console.Error);
+			var printed = new StringWriter();
+			var errors = new StringWriter();
+			Console.SetOut(printed);
+			Console.SetError(errors);
+			try { play(); }
+			finally
+			{
+				Console.SetOut(console.Item1);
+				Console.SetError(console.Item2);
+			}
+			return (printed.ToString(), errors.ToString());
+		}
 	}
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -15,20 +13,16 @@ namespace Game.Tests
 		public void DefeatedEnemiesComeBackFromThePoolAndQuittingLeavesNoLevelObjectActive()
 		{
 			var session = Play.StartLevel(4);
-			var error = Console.Error;
-			var errors = new StringWriter();
-			Console.SetError(errors);
-			string level, menu;
-			int defeated;
-			try
+			string level = null, menu = null;
+			int defeated = 0;
+			var errors = Play.Capture(() =>
 			{
 				for (int i = 0; i < 40; i++)
 					session.Run("tap 0.8 0.5", "wait 0.2");
 				level = session.Run("screen");
 				defeated = LevelManager.Instance.SpawnedEnemiesInfo.DefeatedEnemies;
 				menu = session.Run(Quit.Split('|').Append("screen").ToArray());
-			}
-			finally { Console.SetError(error); }
+			}).errors;
 
 			var thugs = Pool("Thug").pooledObjects;
 			var spawned = defeated + Regex.Matches(level, "enemy Thug").Count;
@@ -38,7 +32,7 @@ namespace Game.Tests
 			Assert.Contains("menus: Main Menu", menu);
 			Assert.DoesNotContain("enemy ", menu);
 			Assert.All(UnityEngine.Object.FindObjectsOfType<APooledObject>().Where(o => o.Pool != null), o => Assert.IsType<PooledSpriteRenderer>(o));
-			Assert.Equal("", errors.ToString());
+			Assert.Equal("", errors);
 		}
 
 		[Fact]

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -20,18 +18,14 @@ namespace Game.Tests
 			"hold 0.8 0.5 1.5", "wait 2", "hold 0.8 0.5 1.5")]
 		public void ATutorialShowsItsPanelCountsItsGestureThenStartsTheEnemies(int level, string firstPanel, string lastPanel, params string[] gestures)
 		{
-			var console = Console.Error;
-			var errors = new StringWriter();
-			Console.SetError(errors);
-			string first, beforeLast, after;
-			try
+			string first = null, beforeLast = null, after = null;
+			var errors = Play.Capture(() =>
 			{
 				var session = Play.StartLevel(level);
 				first = session.Run("wait 1.5", "screen");
 				beforeLast = session.Run(gestures.SkipLast(1).Append("screen").ToArray());
 				after = session.Run(gestures.Last(), "wait 3", "screen");
-			}
-			finally { Console.SetError(console); }
+			}).errors;
 
 			Assert.Contains(" En: " + firstPanel, first);
 			Assert.Contains(" En: " + lastPanel, beforeLast);
@@ -39,7 +33,7 @@ namespace Game.Tests
 			Assert.DoesNotContain("HUD/Tutorial", after);
 			Assert.Contains("enemy Thug", after);
 			Assert.Equal(level, LevelManager.Instance.maxCompletedTutorialLevelNumber.LocalValue);
-			Assert.Equal("", errors.ToString());
+			Assert.Equal("", errors);
 		}
 
 		[Fact]

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using GoogleMobileAds.Api;
@@ -17,14 +15,14 @@ namespace Game.Tests
 			var dir = Play.NewDataDir();
 			var session = Play.StartLevel(4, dir);
 			string won = null, results = null, levels = null;
-			var errors = Errors(() =>
+			var errors = Play.Capture(() =>
 			{
 				for (int i = 0; i < 400 && !LevelManager.Instance.IsLevelCleared; i++)
 					session.Run("tap 0.8 0.5", "wait 0.3");
 				won = session.Run("screen");
 				results = session.Run("wait 15", "screen");
 				levels = session.Run("press Levels", "wait 1", "screen");
-			});
+			}).errors;
 
 			var manager = LevelManager.Instance;
 			Assert.Contains("text HUD/You Win: You win!", won);
@@ -151,21 +149,10 @@ namespace Game.Tests
 			session.Run("wait 1");
 			Hero.Instance.ApplyImpulse(Vector2.right * 5f, 10f);
 			string screen = null;
-			var errors = Errors(() => screen = session.Run("press Levels", "wait 1", "screen"));
+			var errors = Play.Capture(() => screen = session.Run("press Levels", "wait 1", "screen")).errors;
 
 			Assert.Contains("menus: Level Select", screen);
 			Assert.Equal("", errors);
-		}
-
-		/// <summary>What the game logs to standard error while it runs.</summary>
-		static string Errors(Action run)
-		{
-			var errors = new StringWriter();
-			var console = Console.Error;
-			Console.SetError(errors);
-			try { run(); }
-			finally { Console.SetError(console); }
-			return errors.ToString();
 		}
 
 		static List<Enemy> Alive()

@@ -44,6 +44,39 @@ namespace GoogleMobileAds.Api
         }
     }
 
+    /// <summary>What the banner and the interstitial share: a load request the network answers.</summary>
+    public abstract class LoadableAd
+    {
+        protected bool _loaded;
+        protected bool _destroyed;
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        public void LoadAd(AdRequest request)
+        {
+            var fail = AdNetworkStandIn.FailToLoad;
+            AdNetworkStandIn.Answer(() =>
+            {
+                if (_destroyed) return;
+
+                if (fail)
+                {
+                    OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = AdNetworkStandIn.FailureMessage });
+                    return;
+                }
+
+                _loaded = true;
+                OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            });
+        }
+
+        public void Destroy()
+        {
+            _destroyed = true;
+        }
+    }
+
     /// <summary>Hands the network's answers to the game, once a frame.</summary>
     internal class AdNetworkDelivery : MonoBehaviour
     {

@@ -67,7 +67,7 @@ namespace UnityEngineWrapper
 
         public Transform transform
         {
-            get { return transformComponent.transform; }
+            get { return transformComponent == null ? null : transformComponent.transform; }
         }
 
         public Transform GetChild(int index)

@@ -124,12 +124,15 @@ namespace Game.Tests
 			var charging = Sollavik.HeroState.MyState;
 			session.Run("wait 0.4");
 			var board = UnityEngine.Object.FindObjectsOfType<ProjectileAttack>().Single();
-			session.Run("wait 3");
+			var hit = enemy.CurrentHP;
+			// Boards thrown while earlier ones still fly make the pool grow during play.
+			var errors = Play.Capture(() => session.Run("hold 0.8 0.5 0.6", "hold 0.8 0.5 0.6", "hold 0.8 0.5 0.6", "wait 3")).errors;
 
 			Assert.Equal(global::HeroState.State.AttackingCharged, charging);
-			Assert.Equal(enemy.hp - 2f, enemy.CurrentHP);
+			Assert.Equal(enemy.hp - 2f, hit);
 			Assert.Equal(global::HeroState.State.Waiting, Sollavik.HeroState.MyState);
 			Assert.False(board.gameObject.activeSelf);
+			Assert.Equal("", errors);
 		}
 
 		[Fact]

@@ -136,7 +136,13 @@ namespace UnityEngine
 				Rebind();
 		}
 
-		internal override void EngineDisable() { bound = false; }
+		// Only a deactivated object starts again from the default states; an animator switched off
+		// and on resumes where it was.
+		internal override void EngineDisable()
+		{
+			if (!gameObject.activeInHierarchy)
+				bound = false;
+		}
 
 		void Rebind()
 		{

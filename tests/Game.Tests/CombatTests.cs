@@ -135,6 +135,32 @@ namespace Game.Tests
 			Assert.Equal("", errors);
 		}
 
+		/// <summary>
+		/// The ultra pauses the enemies by switching their animators off; one beaten just before
+		/// goes on with its death where it was once they are switched back on.
+		/// </summary>
+		[Fact]
+		public void AnEnemyBeatenDuringTheUltraDiesAndDespawnsAfterIt()
+		{
+			var session = Play.StartLevel(4);
+			var enemy = Near(session);
+			while (enemy.CurrentHP > 1f)
+			{
+				session.Run("tap 0.8 0.5", "wait 0.3");
+				Near(session);
+			}
+			Sollavik.FillUltra(1f);
+
+			// The last hit lands, then the ultra pauses the enemy in its death.
+			var errors = Play.Capture(() => session.Run("tap 0.8 0.5", "wait 0.25", "press Ultra Button Bg", "wait 4")).errors;
+
+			// Back in its pool (where a later spawn may already have reserved it), not yet reused.
+			Assert.True(enemy.CurrentHP <= 0f);
+			Assert.False(enemy.gameObject.activeSelf);
+			Assert.True(LevelManager.Instance.SpawnedEnemiesInfo.DefeatedEnemies >= 1);
+			Assert.Equal("", errors);
+		}
+
 		[Fact]
 		public void AWeaponOnTheFloorIsGrabbedOnTouchAndWearsDownOnHits()
 		{

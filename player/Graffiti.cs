@@ -31,8 +31,10 @@ namespace Player
 				go.AddComponent<Image>();
 				var area = go.AddComponent<BoxCollider2D>();
 				area.isTrigger = true;
-				area.size = new Vector2(2f, 3f);
-				area.offset = new Vector2(0f, -2.5f);
+				// Graffiti stand 1.25 to 2.75 up the wall; from 1.5 to 7.5 below one covers the whole
+				// floor band (-4.5 to -0.5) that the hero's feet stand on.
+				area.size = new Vector2(2f, 6f);
+				area.offset = new Vector2(0f, -4.5f);
 				var spawn = go.AddComponent<GraffitiSpawn>();
 				go.AddComponent<Button>().onClick.AddPersistentListener(spawn.DrawOverGraffiti);
 

@@ -28,15 +28,22 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Walks the hero up to the wall and under the graffiti, presses Spray and waits 2 s.
-		/// Returns the graffiti's kind and the screen.
+		/// Walks the hero up to the wall and under the graffiti. Returns the graffiti's kind.
 		/// </summary>
-		static (string kind, string screen) Spray(Session session, int phase)
+		static string WalkTo(Session session, int phase)
 		{
 			var graffiti = WaitFor(session, phase);
 			float dx = float.Parse(graffiti.Groups[1].Value, CultureInfo.InvariantCulture) - Hero.Instance.Rbody.position.x;
 			var across = string.Format(CultureInfo.InvariantCulture, "drag 0.25 0.5 {0} 0.5 {1}", dx > 0 ? 0.35 : 0.15, Math.Abs(dx) / 3f);
-			return (graffiti.Groups[2].Value, session.Run("drag 0.25 0.5 0.25 0.6 1.5", across, "press Spray", "wait 2", "screen"));
+			session.Run("drag 0.25 0.5 0.25 0.6 1.5", across);
+			return graffiti.Groups[2].Value;
+		}
+
+		/// <summary>Walks to the graffiti, presses Spray and waits 2 s. Returns its kind and the screen.</summary>
+		static (string kind, string screen) Spray(Session session, int phase)
+		{
+			var kind = WalkTo(session, phase);
+			return (kind, session.Run("press Spray", "wait 2", "screen"));
 		}
 
 		static int Bonus(string screen)
@@ -66,6 +73,28 @@ namespace Game.Tests
 
 			Assert.Matches(@"graffiti Graffiti\(Clone\) at .* Stencil Star", sprayed.screen);
 			Assert.DoesNotContain("Graffiti", errors);
+		}
+
+		[Fact]
+		public void ASprayRefusedWhileTheHeroIsBusyCanBeTriedAgainFromTheFloorInFront()
+		{
+			var session = Play.StartLevel(4);
+			var busy = default(HeroState.State);
+			string refused = null, sprayed = null;
+			var errors = Play.Capture(() =>
+			{
+				WalkTo(session, 1);
+				// Back down the floor, then a charged attack leaves no hand free to paint.
+				session.Run("drag 0.25 0.5 0.25 0.4 1", "hold 0.8 0.5 0.4", "press Spray");
+				busy = Hero.Instance.HeroState.MyState;
+				refused = session.Run("wait 1", "screen");
+				sprayed = session.Run("press Spray", "wait 2", "screen");
+			}).errors;
+
+			Assert.Equal(HeroState.State.AttackingCharged, busy);
+			Assert.Matches(@"Graffiti\(Clone\)/Push/Spray\n", refused);
+			Assert.Matches(@"graffiti Graffiti\(Clone\) at .* Stencil Skull", sprayed);
+			Assert.Equal("", errors);
 		}
 
 		[Fact]

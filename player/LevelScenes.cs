@@ -29,14 +29,14 @@ namespace Player
 	static partial class LevelScenes
 	{
 		/// <summary>
-		/// Hook for graffiti: implement it in your own file (static partial class LevelScenes) and
-		/// fill level.Graffiti (null in the tutorials) by level.Name.
+		/// Hook for graffiti, filled in Graffiti.cs: fills level.Graffiti (null in the tutorials)
+		/// by level.Name.
 		/// </summary>
 		static partial void AddGraffiti(LevelScene level);
 
 		/// <summary>
-		/// Hook for crates: implement it in your own file (static partial class LevelScenes) and
-		/// fill level.Items (null in the tutorials) by level.Name.
+		/// Hook for crates, filled in Items.cs: fills level.Items (null in the tutorials) by
+		/// level.Name.
 		/// </summary>
 		static partial void AddItems(LevelScene level);
 

@@ -175,8 +175,8 @@ public class GraffitiSpawner : CustomMonoBehaviour
         graffitiEnemy.Despawn();
     }
     /// <summary>
-    /// Widens the trigger horizontally by 1.5 and leaves the height unchanged. The container area
-    /// is not used.
+    /// Sets the trigger's width to 1.5 times the graffiti image's width and leaves the height
+    /// unchanged. The container area is not used.
     /// </summary>
     public void SetInteractableArea(GraffitiSpawn spawn, RectangleArea2D containerArea)
     {

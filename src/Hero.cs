@@ -4,7 +4,7 @@ using Sakura;
 using UnityEngine;
 using UnityEngineWrapper;
 
-[RequireComponent(typeof(Animator))]
+[RequireComponent(typeof(UnityAnimator))]
 public class Hero : Actor, IHero
 {
 	[Header("Hero")] [Tooltip("Relevant information about the character, also contains the settings that will be hooked to the input manager.")]

@@ -15,6 +15,7 @@ public interface IMenuEndless : IMenuScreen {
 	void OnUnlocksPressed();
 	void OnLeaderBoardsPressed();
 	void ShowUnlocks();
+	void OnBackPressed();
 	void ShowLevelSelector();
 
 }

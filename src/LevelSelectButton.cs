@@ -151,8 +151,9 @@ public class LevelSelectButton : CustomMonoBehaviour
     }
 
     /// <summary>
-    /// A level plays its intro path only when it is above maxSeenLevel and forceSkipVideo is false;
-    /// otherwise it goes straight to the loading screen.
+    /// A level plays its intro path when it is above maxSeenLevel and forceSkipVideo is false, and
+    /// an endless level also whenever skipEndlessScreen is false; otherwise it goes straight to the
+    /// loading screen.
     /// </summary>
     public void LoadLevelSequence(bool forceSkipVideo = false, bool skipEndlessScreen = false)
     {

@@ -78,8 +78,8 @@ public class MenuGameOver : MenuScreen, IMenuGameOver
         //Set the LevelSelector to the information and do necessary internal activity as if the button had beend clicked (normal or endless)
         MenuLevelSelect.Instance.Show();
         Singleton<LevelLoaderManager>.Instance.selectableLevelButtons[0].Initialize(currentLevelLoaded);
-        // forceSkipVideo goes straight to the loading screen, so the intro video and endless
-        // screen are not shown again.
+        // forceSkipVideo sends a normal level straight to the loading screen, so its intro video is
+        // not shown again; an endless level goes to its endless screen.
         Singleton<LevelLoaderManager>.Instance.selectableLevelButtons[0].LoadLevelSequence(true);
 
         //Turn the dang screen off

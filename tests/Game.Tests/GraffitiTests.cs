@@ -60,7 +60,7 @@ namespace Game.Tests
 			Assert.Matches(@"graffiti Graffiti\(Clone\) at .* Stencil Skull", sprayed.screen);
 			Assert.Equal(sprayed.kind == "Tag" ? 100 : 150, Bonus(sprayed.screen));
 			Assert.Contains("Waiting", Regex.Match(sprayed.screen, "hero .*").Value);
-			Assert.DoesNotContain("Graffiti", errors);
+			Assert.Equal("", errors);
 		}
 
 		[Fact]
@@ -72,7 +72,7 @@ namespace Game.Tests
 			var errors = Play.Capture(() => sprayed = Spray(Play.StartLevel(4, dir), 1)).errors;
 
 			Assert.Matches(@"graffiti Graffiti\(Clone\) at .* Stencil Star", sprayed.screen);
-			Assert.DoesNotContain("Graffiti", errors);
+			Assert.Equal("", errors);
 		}
 
 		[Fact]

@@ -38,8 +38,7 @@ namespace Game.Tests
 			Assert.Matches(@"hero Sollavik at \(.*\) hp 60/100", screen);
 			Assert.Contains("image HUD/Bars Bg/Ultra: Ultra Bar fill 0.1", screen);
 			Assert.DoesNotContain("item ", screen);
-			// UnlockablesManager.Start's throw is the endless issue's.
-			Assert.DoesNotContain(errors.Split("Exception: ").Skip(1), e => !e.Contains("UnlockablesManager.Start"));
+			Assert.Equal("", errors);
 		}
 
 		/// <summary>A cleared mission sets its reward's saved flag (UnlockablesManager.AttemptToUnlockReward).</summary>

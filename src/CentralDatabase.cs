@@ -155,21 +155,26 @@ public class CentralDatabase : Singleton<CentralDatabase> {
         // Get the proper Database Collection according to the persistence type
         Dictionary<string, BaseSakuraVariableInstance> contextDatabaseCollection = null;
 
-        // Temporal variables ignore isAffectedByPlayerID when the store is chosen, but their key
-        // still includes the player suffix.
-        switch (requesterInformation.persistenceType) {
-            case BaseSakuraVariableSO.EVariablePersistenceType.Temporal:
-                contextDatabaseCollection = database.TemporalDatabase;
-                break;
-            default:
-                if (requesterInformation.isAffectedByPlayerID) {
-                    contextDatabaseCollection = database.PersistentDatabase;
-                }
-                else {
-                    contextDatabaseCollection = database.NonIDSpecificPersistentDatabase;
-                }
-                break;
+        // A load replaces the stores, so the collection is picked again after each load (the
+        // lookup and a later Add must use the new one).
+        void PickContextDatabaseCollection() {
+            // Temporal variables ignore isAffectedByPlayerID when the store is chosen, but their key
+            // still includes the player suffix.
+            switch (requesterInformation.persistenceType) {
+                case BaseSakuraVariableSO.EVariablePersistenceType.Temporal:
+                    contextDatabaseCollection = database.TemporalDatabase;
+                    break;
+                default:
+                    if (requesterInformation.isAffectedByPlayerID) {
+                        contextDatabaseCollection = database.PersistentDatabase;
+                    }
+                    else {
+                        contextDatabaseCollection = database.NonIDSpecificPersistentDatabase;
+                    }
+                    break;
+            }
         }
+        PickContextDatabaseCollection();
 
         // 1.2 Try to get the Instance from the active Database Collection as defined above
         if (contextDatabaseCollection.TryGetValue(requestedID, out requestedInstance)) {
@@ -215,8 +220,7 @@ public class CentralDatabase : Singleton<CentralDatabase> {
                     }
                 }
 
-                // A load replaces the store, so the lookup (and a later Add) must use the new one.
-                contextDatabaseCollection = (requesterInformation.persistenceType == BaseSakuraVariableSO.EVariablePersistenceType.Temporal) ? database.TemporalDatabase : (requesterInformation.isAffectedByPlayerID ? database.PersistentDatabase : database.NonIDSpecificPersistentDatabase);
+                PickContextDatabaseCollection();
                 if (contextDatabaseCollection.TryGetValue(requestedID, out requestedInstance)) {
                     return ((CustomVariable)requestedInstance);
                 }
@@ -226,8 +230,7 @@ public class CentralDatabase : Singleton<CentralDatabase> {
                 // variable missing from it falls straight through to a new instance.
                 if (!_alreadyAttemptedToLoadTemporalDatabase && !_alreadyAttemptedToLoadPersistentDatabase && !_alreadyAttemptedToLoadNonIDSpecificDatabase) {
                     TryToLoadAllDatabases(requestedFileName, true);
-                    // A load replaces the stores, so the lookup (and a later Add) must use the new one.
-                    contextDatabaseCollection = (requesterInformation.persistenceType == BaseSakuraVariableSO.EVariablePersistenceType.Temporal) ? database.TemporalDatabase : (requesterInformation.isAffectedByPlayerID ? database.PersistentDatabase : database.NonIDSpecificPersistentDatabase);
+                    PickContextDatabaseCollection();
 
                     if (contextDatabaseCollection.TryGetValue(requestedID, out requestedInstance)) {
                         return ((CustomVariable)requestedInstance);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Sakura;
 using Sakura.Core;
@@ -199,7 +200,7 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
     {
         if (toDestroy == null) return;
         // Deactivated first because UnityEngine.Object.Destroy takes effect later in the frame;
-        // the null slot left in pooledObjects is removed by the next Spawn.
+        // the null slot left in pooledObjects and its reservation are removed by the next Spawn.
         toDestroy.SetActive(false);
 
         //Finds the object in the pool and destroys it.
@@ -242,8 +243,8 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
             UnityEngine.Object.Destroy(pooledObject);
         }
 
-        // _indexesInUse is not cleared here, so reservations from before stay in the set with the
-        // same indexes.
+        // Reservations go with the instances, so the indexes of a new pool start free.
+        _indexesInUse.Clear();
         pooledObjects.Clear();
     }
 
@@ -431,6 +432,8 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
         foreach (var index_i in nullIndexes)
         {
             pooledObjects.RemoveAt(index_i);
+            // The slot's reservation goes with it; those after it move down with their objects.
+            _indexesInUse = new HashSet<int>(_indexesInUse.Where(i => i != index_i).Select(i => i > index_i ? i - 1 : i));
 
             //When an instance that's null is removed, the instances after it need to update their pool index.
             if (index_i < tempPoolIndex) tempPoolIndex--;

@@ -59,6 +59,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void APoolHandsOutEachFreeObjectOnceAfterSomeAreDestroyedOrItsTypeIsReplaced()
+		{
+			var session = Play.Start();
+			var pool = NewPool("Spark", ObjectPoolSettingsSO.PoolSizeOptions.IndefiniteMax);
+
+			var pending = pool.DelayedSpawn(5);
+			pool.Destroy(pool.pooledObjects[1]);
+			session.Run("wait 0.1");
+			Assert.DoesNotContain(pending, new[] { pool.Spawn(), pool.Spawn() });
+
+			pool.ReplacePooledObjectType(Prefab("Ember"), 3);
+			for (int i = 0; i < 3; i++)
+				pool.Spawn();
+			Assert.Equal(3, pool.pooledObjects.Count);
+
+			pool.pooledObjects.ToList().ForEach(pool.Despawn);
+			pool.Destroy(pool.Spawn());
+			session.Run("wait 0.1");
+			pool.Despawn(pool.Spawn());
+			pool.GraduallyIncreasePool(1, 1, 0, true);
+			for (int i = 0; i < 3; i++)
+				pool.Spawn();
+			Assert.Equal(3, pool.pooledObjects.Count);
+		}
+
+		[Fact]
 		public void EnemiesAliveWhenTheLevelIsQuitAreHandedBackAndReusedNextTime()
 		{
 			var session = Play.StartLevel(4);
@@ -74,6 +100,21 @@ namespace Game.Tests
 			Assert.Equal(3, again.Count);
 			Assert.All(again, e => Assert.Contains(e, alive));
 			Assert.Equal(pooled, Pool("Thug").pooledObjects.Count);
+		}
+
+		static ObjectPool NewPool(string prefab, ObjectPoolSettingsSO.PoolSizeOptions sizeOption)
+		{
+			var settings = ScriptableObject.CreateInstance<ObjectPoolSettingsSO>();
+			settings.maxPoolSizeOption = sizeOption;
+			settings.initialPoolSize = 3;
+			settings.pooledObject = Prefab(prefab);
+			ObjectPoolManager.Instance.CreatePool(settings);
+			return Pool(prefab);
+		}
+
+		static GameObject Prefab(string name)
+		{
+			return EngineHost.CreatePrefab(() => new GameObject(name).AddComponent<PooledObject>().gameObject);
 		}
 
 		static ObjectPool Pool(string prefab)

@@ -88,7 +88,7 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
         int rIndex = 0;
         GameObject newObject = Spawn(out rIndex, enableObject, parentTransformIsUnscpecified);
 
-        _indexesInUse.Add(rIndex);
+        if (newObject != null) _indexesInUse.Add(rIndex);
 
         return newObject;
     }
@@ -109,7 +109,7 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
         int rIndex = 0;
         GameObject newObject = Spawn(out rIndex, initialPosition, initialRotation, initialParent, enableObject);
 
-        _indexesInUse.Add(rIndex);
+        if (newObject != null) _indexesInUse.Add(rIndex);
 
         return newObject;
     }
@@ -135,6 +135,7 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
         // The object is taken inactive and reserved at once, so it stays out of reach of other
         // spawns while the timer runs.
         GameObject newObject = Spawn(out rIndex, false, parentTransformIsUnspecified);
+        if (newObject == null) return null;
         _indexesInUse.Add(rIndex);
 
         StartCoroutine(IEDelayedSpawnSetActive(newObject, spawnTimer, cancelSpawnCondition));
@@ -157,6 +158,7 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
     {
         int rIndex = 0;
         GameObject newObject = Spawn(out rIndex, initialPosition, initialRotation, initialParent, false);
+        if (newObject == null) return null;
         _indexesInUse.Add(rIndex);
 
         StartCoroutine(IEDelayedSpawnSetActive(newObject, spawnTimer, cancelSpawnCondition));
@@ -469,6 +471,7 @@ public class ObjectPool : CustomMonoBehaviour, IObjectPool
         // Spawned inactive so position and rotation are set before it shows; it is parented to the
         // pool only when no parent was given.
         GameObject newObject = Spawn(out index, false, initialParent == null);
+        if (newObject == null) return null;
         if (initialParent != null) newObject.transform.SetParent(initialParent);
 
         newObject.transform.position = initialPosition;

@@ -85,6 +85,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AFullPoolAnswersEverySpawnWithNullWithoutAnError()
+		{
+			var session = Play.Start();
+			var pool = NewPool("Spark", ObjectPoolSettingsSO.PoolSizeOptions.OnlyInitialBatch);
+			for (int i = 0; i < 3; i++)
+				pool.Spawn();
+
+			var errors = Play.Capture(() =>
+			{
+				Assert.Null(pool.Spawn(Vector3.zero, Quaternion.identity));
+				Assert.Null(pool.DelayedSpawn(0.1f));
+				session.Run("wait 0.2");
+			}).errors;
+			Assert.Equal("", errors);
+		}
+
+		[Fact]
 		public void EnemiesAliveWhenTheLevelIsQuitAreHandedBackAndReusedNextTime()
 		{
 			var session = Play.StartLevel(4);

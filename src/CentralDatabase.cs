@@ -452,14 +452,15 @@ public class CentralDatabase : Singleton<CentralDatabase> {
     }
 
     public void TryToLoadAllDatabases(string fileName, bool alreadyConfirmedPathIsValid = false, bool loadTemporalOnly = false) {
-        // Any store already loaded blocks the whole read. With loadTemporalOnly, only the temporal
-        // store blocks it.
+        // A loaded temporal or persistent store blocks the whole read. With loadTemporalOnly, only
+        // the temporal store blocks it. A loaded non-ID store is kept instead, as it is shared by
+        // every player's file.
         if (TemporalValuesAreLoaded ||
-            (NonIDSpecificPersistentValuesAreLoaded && !loadTemporalOnly) ||
             (PersistentValuesAreLoaded && !loadTemporalOnly) ||
             (!(alreadyConfirmedPathIsValid || XMLManager.FileNameExists(fileName)))) {
             return;
         }
+        bool keepNonIDSpecificValues = NonIDSpecificPersistentValuesAreLoaded;
 
         // All three flags are set even when loadTemporalOnly leaves the persistent stores
         // untouched, so those stores are not loaded afterwards.
@@ -480,8 +481,10 @@ public class CentralDatabase : Singleton<CentralDatabase> {
 
         this.database.PersistentDatabase = saveFileDatabase.PersistentDatabase;
         this.OnNewPersistentDatabaseIsLoaded();
-        this.database.NonIDSpecificPersistentDatabase = saveFileDatabase.NonIDSpecificPersistentDatabase;
-        this.OnNewNonIDSpecificPersistentDatabaseIsLoaded();
+        if (!keepNonIDSpecificValues) {
+            this.database.NonIDSpecificPersistentDatabase = saveFileDatabase.NonIDSpecificPersistentDatabase;
+            this.OnNewNonIDSpecificPersistentDatabaseIsLoaded();
+        }
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -39,6 +40,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ChangeSaveFileReadsTheSlotAndKeepsTheSharedValuesHeld()
+		{
+			var session = Play.Start();
+			var stencil = StencilsManager.Instance.selectedIndex;
+			var shared = Shared();
+			shared.SimulatedLocalValue = 5;
+
+			CentralDatabase.Instance.ChangeSaveFile(1);
+			var errors = Play.Capture(() => session.Run("press Stencil", "wait 1", "press Next", "press Back", "wait 1")).errors;
+			CentralDatabase.Instance.ChangeSaveFile(0);
+			shared.SimulatedLocalValue = 6;
+			CentralDatabase.Instance.ChangeSaveFile(1);
+
+			Assert.Equal(2, stencil.LocalValue);
+			Assert.Equal(6, shared.SimulatedLocalValue);
+			Assert.Equal("", errors);
+		}
+
+		[Fact]
 		public void AnEncryptedSaveIsNotPlainOnDiskAndLoadsAtTheNextStart()
 		{
 			var dir = Play.NewDataDir();
@@ -66,6 +86,15 @@ namespace Game.Tests
 			session.Run("wait 1.1");
 
 			Assert.Contains("4321", File.ReadAllText(XMLManager.GetFullPath("Hanami")));
+		}
+
+		/// <summary>A variable shared by every player's save (not affected by the player ID).</summary>
+		static SakuraIntSO Shared()
+		{
+			var shared = ScriptableObject.CreateInstance<SakuraIntSO>();
+			shared.iD = "sharedCount";
+			shared.isAffectedByPlayerID = false;
+			return shared;
 		}
 	}
 }

@@ -355,9 +355,9 @@ public class CentralDatabase : Singleton<CentralDatabase> {
 
     private void SaveNonIDSpecificPersistentOnly() {
         if (GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.keepLastValidSessionValues) {
-            XMLManager.RenameFile(GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.nonIdSpecificPersistentSaveFileName + GetSaveFileSuffix(false, true), GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.nonIdSpecificPersistentSaveFileName + GetSaveFileSuffix(true, true));
+            XMLManager.RenameFile(GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.nonIdSpecificPersistentSaveFileName + GetSaveFileSuffix(false, false), GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.nonIdSpecificPersistentSaveFileName + GetSaveFileSuffix(true, false));
         }
-        XMLManager.SaveXML(GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.nonIdSpecificPersistentSaveFileName + GetSaveFileSuffix(false, true), this.database.NonIDSpecificPersistentDatabase, GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.encryptFiles, string.Empty);
+        XMLManager.SaveXML(GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.nonIdSpecificPersistentSaveFileName + GetSaveFileSuffix(false, false), this.database.NonIDSpecificPersistentDatabase, GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.encryptFiles, string.Empty);
     }
 
     /// <summary>
@@ -388,7 +388,7 @@ public class CentralDatabase : Singleton<CentralDatabase> {
                 useLastSessionValue = !useLastSessionValue;
                 TryToLoadTemporalDatabase(GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.temporalSaveFileName + suffix);
                 TryToLoadPersistentDatabase(GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.persistentSaveFileName + suffix);
-                TryToLoadNonIDSpecificPersistentDatabase(GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.nonIdSpecificPersistentSaveFileName + suffix);
+                TryToLoadNonIDSpecificPersistentDatabase(GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.nonIdSpecificPersistentSaveFileName + GetSaveFileSuffix(useLastSessionValue, false));
                 suffix = GetSaveFileSuffix(true);
             } while (!useLastSessionValue);
         }

@@ -59,6 +59,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASharedValueSavedInDividedFilesUnderAPlayerIsReadInTheNextRun()
+		{
+			var dir = Play.NewDataDir();
+			Play.Start(dataDir: dir);
+			GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.divideTemporalFromPersistent = true;
+			CentralDatabase.Instance.ChangeSaveFile(1);
+			Shared().SimulatedLocalValue = 7;
+			CentralDatabase.Instance.SaveNonIDSpecificValues();
+
+			Play.Start(dataDir: dir);
+			GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.divideTemporalFromPersistent = true;
+			CentralDatabase.Instance.ChangeSaveFile(0);
+
+			Assert.Equal(7, Shared().SimulatedLocalValue);
+		}
+
+		[Fact]
 		public void AnEncryptedSaveIsNotPlainOnDiskAndLoadsAtTheNextStart()
 		{
 			var dir = Play.NewDataDir();

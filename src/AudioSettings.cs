@@ -94,9 +94,10 @@ public class AudioSettings : Settings
         // The group volume is clamped to [0, master], so a group never goes louder than master.
         preDefinedSettings.bGM.volume.LocalValue = Mathf.Clamp( newValue, 0, preDefinedSettings.masterVolume.LocalValue );
         // The ratio is stored as volume / master (for example 0.3 / 0.6 = 0.5) so that
-        // ChangeMasterVolume can rescale the group later. When master is 0, the volume is 0 and
-        // this becomes a float 0/0, which is NaN.
-        preDefinedSettings.bGM.ratio.LocalValue = preDefinedSettings.bGM.volume.LocalValue / preDefinedSettings.masterVolume.LocalValue;
+        // ChangeMasterVolume can rescale the group later. When master is 0, the ratio is kept, as
+        // volume / master would be a float 0/0, which is NaN.
+        if ( preDefinedSettings.masterVolume.LocalValue > 0 )
+            preDefinedSettings.bGM.ratio.LocalValue = preDefinedSettings.bGM.volume.LocalValue / preDefinedSettings.masterVolume.LocalValue;
     }
 
     /// <summary>
@@ -106,7 +107,8 @@ public class AudioSettings : Settings
     {
         // Same clamp and ratio rule as ChangeBGMVolume.
         preDefinedSettings.sE.volume.LocalValue = Mathf.Clamp( newValue, 0, preDefinedSettings.masterVolume.LocalValue );
-        preDefinedSettings.sE.ratio.LocalValue = preDefinedSettings.sE.volume.LocalValue / preDefinedSettings.masterVolume.LocalValue;
+        if ( preDefinedSettings.masterVolume.LocalValue > 0 )
+            preDefinedSettings.sE.ratio.LocalValue = preDefinedSettings.sE.volume.LocalValue / preDefinedSettings.masterVolume.LocalValue;
     }
 
     /// <summary>
@@ -116,7 +118,8 @@ public class AudioSettings : Settings
     {
         // Same clamp and ratio rule as ChangeBGMVolume.
         preDefinedSettings.mE.volume.LocalValue = Mathf.Clamp( newValue, 0, preDefinedSettings.masterVolume.LocalValue );
-        preDefinedSettings.mE.ratio.LocalValue = preDefinedSettings.mE.volume.LocalValue / preDefinedSettings.masterVolume.LocalValue;
+        if ( preDefinedSettings.masterVolume.LocalValue > 0 )
+            preDefinedSettings.mE.ratio.LocalValue = preDefinedSettings.mE.volume.LocalValue / preDefinedSettings.masterVolume.LocalValue;
     }
 
     /// <summary>
@@ -126,7 +129,8 @@ public class AudioSettings : Settings
     {
         // Same clamp and ratio rule as ChangeBGMVolume.
         preDefinedSettings.voice.volume.LocalValue = Mathf.Clamp( newValue, 0, preDefinedSettings.masterVolume.LocalValue );
-        preDefinedSettings.voice.ratio.LocalValue = preDefinedSettings.voice.volume.LocalValue / preDefinedSettings.masterVolume.LocalValue;
+        if ( preDefinedSettings.masterVolume.LocalValue > 0 )
+            preDefinedSettings.voice.ratio.LocalValue = preDefinedSettings.voice.volume.LocalValue / preDefinedSettings.masterVolume.LocalValue;
     }
 
     /// <summary>
@@ -136,7 +140,8 @@ public class AudioSettings : Settings
     {
         // Same clamp and ratio rule as ChangeBGMVolume.
         preDefinedSettings.ambient.volume.LocalValue = Mathf.Clamp( newValue, 0, preDefinedSettings.masterVolume.LocalValue );
-        preDefinedSettings.ambient.ratio.LocalValue = preDefinedSettings.ambient.volume.LocalValue / preDefinedSettings.masterVolume.LocalValue;
+        if ( preDefinedSettings.masterVolume.LocalValue > 0 )
+            preDefinedSettings.ambient.ratio.LocalValue = preDefinedSettings.ambient.volume.LocalValue / preDefinedSettings.masterVolume.LocalValue;
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -58,6 +59,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AGroupVolumeMovedWhileMasterIsZeroKeepsItsShareOfMaster()
+		{
+			Play.Start();
+			var audio = GameSettingsManager.Instance.audioSettings;
+			var volumes = audio.preDefinedSettings;
+			volumes.masterVolume = Volume();
+			volumes.bGM = Option(); volumes.sE = Option(); volumes.mE = Option(); volumes.voice = Option(); volumes.ambient = Option();
+
+			audio.ChangeMasterVolume(1f);
+			audio.ChangeBGMVolume(0.6f);
+			audio.ChangeMasterVolume(0f);
+			audio.ChangeBGMVolume(0.5f);
+			audio.ChangeMasterVolume(0.5f);
+
+			Assert.Equal(0.3f, volumes.bGM.volume.LocalValue, 3);
+		}
+
+		[Fact]
 		public void BackOnTheMainMenuQuitsAfterTheSettingsWereClosed()
 		{
 			var session = Play.Start();
@@ -77,6 +96,17 @@ namespace Game.Tests
 			var music = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(s => s.clip != null && s.clip.name == "Menu Music" && s.isPlaying).ToArray();
 			Assert.Single(music);
 			Assert.True(music[0].time > 3f);
+		}
+
+		static AudioOption Option() => new AudioOption { volume = Volume(), ratio = Volume() };
+
+		/// <summary>A volume variable pointing at an asset of its own, as the inspector would set it.</summary>
+		static SakuraFloat Volume()
+		{
+			var volume = new SakuraFloat();
+			typeof(SakuraFloat).BaseType.GetField("_sakuraVariableSOReference", BindingFlags.NonPublic | BindingFlags.Instance)
+				.SetValue(volume, ScriptableObject.CreateInstance<SakuraFloatSO>());
+			return volume;
 		}
 	}
 }

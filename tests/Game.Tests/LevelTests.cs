@@ -1,5 +1,7 @@
 using System.Text.RegularExpressions;
 using Sakura;
+using Sakura.Core;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -33,6 +35,22 @@ namespace Game.Tests
 			Assert.Contains("hero Sollavik at (0, -2.5) hp 100/100 Waiting", level);
 			Assert.True(InputManager.Instance.InActiveGameplay);
 			Assert.True(ServiceLocator.AudioPlayer.IsThisSFXPlaying(LevelInformation.Instance.Music));
+			Assert.Equal("", errors);
+		}
+
+		[Fact]
+		public void AnAdditiveSceneLoadKeepsTheOpenScene()
+		{
+			var session = Play.Start("InputDebug");
+			string screen = null;
+			var errors = Play.Capture(() =>
+			{
+				SakuraSceneManager.LoadScene(Player.Scenes.Empty, LoadSceneMode.Additive);
+				screen = session.Run("wait 0.1", "screen");
+			}).errors;
+
+			Assert.Contains("scene: InputDebug", screen);
+			Assert.Contains("button Input Debug/Dash", screen);
 			Assert.Equal("", errors);
 		}
 

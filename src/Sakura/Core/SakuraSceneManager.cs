@@ -22,9 +22,7 @@ namespace Sakura.Core
         {
             // The event is raised before the load starts, not after it completes.
             OnNewSceneLoaded(sceneName, loadSceneMode);
-            // The requested mode is ignored here, and the load is always Single; listeners still
-            // receive the requested mode.
-            SceneManager.LoadScene(sceneName, LoadSceneMode.Single);            
+            SceneManager.LoadScene(sceneName, loadSceneMode);            
         }
 
         public static UnityEngine.AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode loadSceneMode)

@@ -33,6 +33,7 @@ namespace Player
 			settings.initializationSettings = new InitializationSettings();
 			settings.audioSettings = new AudioSettings { preDefinedSettings = Assets.AudioSettings };
 			settings.saveFileSettings = new SaveFileSettings { preDefinedSettings = Assets.SaveFileSettings };
+			settings.videoSettings = new VideoSettings();
 			Kit.Obj<CentralDatabase>("Central Database", root);
 			Kit.Obj<ReleaseManager>("Release Manager", root).settings = Assets.Release;
 			var stencils = Kit.Obj<StencilsManager>("Stencils Manager", root);

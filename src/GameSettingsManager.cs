@@ -88,7 +88,12 @@ public class GameSettingsManager : Singleton<GameSettingsManager>
 
         #endregion
 
+        #region Video Settings
 
+        videoSettings.InitializeRuntimeValues();
+        videoSettings.CheckEverything();
+
+        #endregion
 
         return;
     }

@@ -130,7 +130,7 @@ public class SakuraVariableSO<ValueType> : BaseSakuraVariableSO, IEquatable<Saku
 		return ("[Name: \"" + this.variableName +
 			"\" | Type: \"" + typeof(ValueType).Name +
 			"\" | Containing Collection Name: \"" + (this.containingCollection ? this.containingCollection.groupName : "Not Set") +
-			"\" | Local Value: \"" + this.initialValue.ToString() +
+			"\" | Local Value: \"" + this.initialValue +
 			"\" | Allowed Value Range: \"" + 
 			(this.hasValidRangeValues ? ("(Min: " + this.minAllowedValue + " - Max: "+ this.maxAllowedValue + ")") : "Any Value Is Allowed") +
 			"\" | Persistence Type: \"" + this.persistenceType.ToString() +

@@ -199,10 +199,10 @@ public static class XMLManager
 
         Polenter.Serialization.SharpSerializer data = new Polenter.Serialization.SharpSerializer();
 
-        FileStream file = new FileStream(fullFilePath, FileMode.Create);
-
-        data.Serialize(information, file);
-        file.Close();
+        using (FileStream file = new FileStream(fullFilePath, FileMode.Create))
+        {
+            data.Serialize(information, file);
+        }
 
         if (encryptXML)
         {
@@ -241,11 +241,12 @@ public static class XMLManager
             catch (System.Exception)
             {
                 file.Close();
-                file = new FileStream(fullFilePath, FileMode.Open);
 
-                dataToReturn = deserializer.
-                    Deserialize(isXMLEncrypted ? file : CreateStreamFromString(Decrypt(file))) as XMLDataType;
-                file.Close();
+                using (FileStream fallbackFile = new FileStream(fullFilePath, FileMode.Open))
+                {
+                    dataToReturn = deserializer.
+                        Deserialize(isXMLEncrypted ? fallbackFile : CreateStreamFromString(Decrypt(fallbackFile))) as XMLDataType;
+                }
             }
 
         }

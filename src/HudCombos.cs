@@ -43,6 +43,7 @@ public class HudCombos : APooledObject, IHudCombos
     [Tooltip("The limit combo level at which the hud stops growing and remains the max size")]
     public int comboLevelGrowLimit = 50;
     private bool vanishing;
+    private Coroutine vanish;
     private Vector3 scale = Vector3.one;
     /// <summary>
     /// Shared across all pooled instances to track which popup holds the current combo.
@@ -89,9 +90,12 @@ public class HudCombos : APooledObject, IHudCombos
         // Negative z scale is kept on every popup.
         scale.z = -1f;
         Tfm.localScale = scale;
-        // This builds a fresh enumerator rather than the running one, so a fade already in
-        // progress is not stopped by this call.
-        StopCoroutine(Vanish());
+        // A fade already in progress is stopped, so the popup stays shown for the new hit.
+        if (vanishing)
+        {
+            StopCoroutine(vanish);
+            vanishing = false;
+        }
         CancelInvoke("Hide");
         Invoke("Hide", showTime);
     }
@@ -122,7 +126,11 @@ public class HudCombos : APooledObject, IHudCombos
         this.scale.y = scale;
         this.scale.z = -1f;
         Tfm.localScale = this.scale;
-        StopCoroutine(Vanish());
+        if (vanishing)
+        {
+            StopCoroutine(vanish);
+            vanishing = false;
+        }
         CancelInvoke("Hide");
         Invoke("Hide", showTime);
     }
@@ -133,7 +141,7 @@ public class HudCombos : APooledObject, IHudCombos
         // A second Hide during a fade, or on an inactive object, must not start another coroutine.
         if (!vanishing && gameObject.activeSelf)
         {
-            StartCoroutine(Vanish());
+            vanish = StartCoroutine(Vanish());
         }
     }
 

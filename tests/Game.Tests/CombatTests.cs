@@ -115,6 +115,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AHitOnAFadingComboPopupKeepsItShown()
+		{
+			var session = Play.StartLevel(4);
+			HUD.Instance.IncreaseCombos(Vector3.zero);
+			var popup = UnityEngine.Object.FindObjectsOfType<HudCombos>().Single();
+
+			var errors = Play.Capture(() =>
+			{
+				// Shown for 2 s, then fading; a hit half a second into the fade.
+				session.Run("wait 2.5");
+				popup.Increase(Vector3.zero);
+				session.Run("wait 1.5");
+			}).errors;
+
+			Assert.True(popup.gameObject.activeSelf);
+			Assert.Equal(1f, popup.CanvGroup.alpha);
+			Assert.Equal("", errors);
+		}
+
+		[Fact]
 		public void HoldingOnTheRightThrowsTheSkateboardAtTheEnemiesAhead()
 		{
 			var session = Play.StartLevel(4);

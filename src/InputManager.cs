@@ -55,8 +55,8 @@ public class InputManager : Singleton<InputManager>, IInputManager
     public Action OnAndroidBackPressed { get; private set; }
 
     /// <summary>
-    /// A positive ActionTimer makes every UIButtonSkill in the scene non-interactable; the timer is
-    /// stored whether or not it is positive.
+    /// A positive ActionTimer makes every UIButtonSkill in the scene non-interactable until Update
+    /// has counted it down; the timer is stored whether or not it is positive.
     /// </summary>
     public virtual void UIButtonWasPressed(IUIButtonSkillSettingsSO information)
     {
@@ -118,6 +118,20 @@ public class InputManager : Singleton<InputManager>, IInputManager
         if (gotAndroidBack && OnAndroidBackPressed != null)
         {
             OnAndroidBackPressed();
+        }
+
+        // Once the skill's action time has passed, the skill buttons are usable again.
+        if (uiActionTimer > 0f)
+        {
+            uiActionTimer -= Time.deltaTime;
+        }
+        else if (!activatedButtons)
+        {
+            activatedButtons = true;
+            foreach (var t in FindObjectsOfType<UIButtonSkill>())
+            {
+                t.ThisButton.interactable = true;
+            }
         }
     }
 }

@@ -106,7 +106,6 @@ public class InputManagerDebugScene : InputManager
 
 		if (uiActionTimer > 0)
 		{
-			uiActionTimer -= Time.deltaTime;
 			_currentAction = "Executing Skill: " + _currentSkill
 				+ "\nTime Remaining: " + Math.Round(uiActionTimer, 2);
 

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -18,6 +19,23 @@ namespace Game.Tests
 			Assert.Contains("Executing Skill: Dash", session.Run("press Dash", "screen"));
 			Assert.StartsWith("error: no active, interactable button", session.Run("press Shield"));
 			Assert.Contains("Executing Skill: Shield", session.Run("wait 2.1", "press Shield", "screen"));
+			Assert.Contains("Time Remaining: 1.98", session.Run("wait 1", "screen"));
+		}
+
+		[Fact]
+		public void ASkillUsedOutsideTheDebugSceneLocksTheSkillsOnlyForItsActionTime()
+		{
+			var session = Play.Start();
+			var dash = ScriptableObject.CreateInstance<UIButtonSkillSettingsSO>();
+			dash.actionTimer = 1f;
+
+			InputManager.Instance.UIButtonWasPressed(dash);
+			var locked = InputManager.Instance.CanUseUIAction;
+			var errors = Play.Capture(() => session.Run("wait 1.1")).errors;
+
+			Assert.False(locked);
+			Assert.True(InputManager.Instance.CanUseUIAction);
+			Assert.Equal("", errors);
 		}
 	}
 }

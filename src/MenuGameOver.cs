@@ -29,8 +29,9 @@ public class MenuGameOver : MenuScreen, IMenuGameOver
     /// Interstitial callbacks only set flags, and the actual work runs here in Update on the main
     /// thread.
     /// </summary>
-    void Update()
+    protected override void Update()
     {
+        base.Update();
         if (toReloadLevel)
         {
             ReloadLevel();

@@ -100,8 +100,9 @@ public class MenuLevelResults : MenuScreen, IMenuLevelResults
 		BonusTextAnim.Reset ();
 	}
 
-	void Update ()
+	protected override void Update ()
 	{
+		base.Update ();
 		//Check to change scene//
 		if (toGoToLevelSelect) {
 			GoToLevelSelect ();			

@@ -48,8 +48,9 @@ public class MenuPause : MenuScreen, IMenuPause
 	/// <summary>
 	/// Runs the main menu return deferred by ScheduleLoadMainMenu after an interstitial.
 	/// </summary>
-	void Update ()
+	protected override void Update ()
 	{
+		base.Update ();
 		//Check to change scene//
 		if (toLoadMainMenu)
 			QuitShowMainMenu ();

@@ -89,7 +89,7 @@ public class MenuScreen : CustomMonoBehaviour, IMenuScreen
 	}
 
 	#region GENERAL METHODS
-	void Update ()
+	protected virtual void Update ()
 	{
 		//Adapt once the banner has loaded//
 		if (toAdaptBannerHeight)

@@ -65,8 +65,9 @@ public class MenuSettings : MenuScreen, IMenuSettings
 	}
 
 	#region General Methods
-	void Update ()
+	protected override void Update ()
 	{
+		base.Update ();
 		// Real time is used so the delay still passes while the game is paused with timeScale at
 		// 0, letting the back sound play before the menu closes.
 		if (backPressed && Time.realtimeSinceStartup - backPressTime > backDelay)

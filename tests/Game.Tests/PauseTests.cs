@@ -73,6 +73,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void BackAfterTheSettingsOpenedFromThePauseWereClosedResumesTheLevel()
+		{
+			var session = Play.StartLevel(4);
+
+			string screen = null;
+			var errors = Play.Capture(() => screen = session.Run("press Pause", "press Settings", "press Back", "wait 1", "back", "screen")).errors;
+
+			Assert.Contains("menus: HUD" + Environment.NewLine, screen);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal("", errors);
+		}
+
+		[Fact]
 		public void BackPausesALevelResumesThePauseAndQuitsTheMainMenu()
 		{
 			var session = Play.StartLevel(4);

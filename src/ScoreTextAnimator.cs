@@ -20,6 +20,7 @@ public class ScoreTextAnimator : IScoreTextAnimator
     public WaitForSeconds LerpScoreWait { get; private set; }
     public bool LerpingScore { get; private set; }
     public Action EndCallback { get; private set; }
+    private Coroutine lerpRoutine;
     public ScoreTextAnimator() { }
     public ScoreTextAnimator(IUnityText Text, MonoBehaviour Host, float lerpWait = DEFAULT_LERP_WAIT)
     {
@@ -48,7 +49,7 @@ public class ScoreTextAnimator : IScoreTextAnimator
         // starting another.
         if (!LerpingScore)
         {
-            Host.StartCoroutine(LerpScoreText());
+            lerpRoutine = Host.StartCoroutine(LerpScoreText());
         }
     }
     public IEnumerator LerpScoreText()
@@ -72,9 +73,9 @@ public class ScoreTextAnimator : IScoreTextAnimator
             float newScoreVal = Mathf.Clamp(CurrentScore + increment, 0, uint.MaxValue);
             CurrentScore = (uint)newScoreVal;
 
-            // Thousands separators for nonzero values, e.g. 1024 shows as 1,024; 0 shows plainly
-            // as 0.
-            var format = CurrentScore > 0 ? "0,0" : null;                       //0 -> 0     42 -> 42      1024 -> 1,024
+            // Thousands separators for nonzero values, e.g. 1024 shows as 1,024 and 5 as 5; 0 shows
+            // plainly as 0.
+            var format = CurrentScore > 0 ? "#,0" : null;                       //0 -> 0     42 -> 42      1024 -> 1,024
             ScoreText.text = CurrentScore.ToString(format);
 
             yield return LerpScoreWait;
@@ -92,6 +93,11 @@ public class ScoreTextAnimator : IScoreTextAnimator
 
     public void Reset()
     {
+        // A count still running is stopped, so a later UpdateScore does not run beside it.
+        if (LerpingScore)
+        {
+            Host.StopCoroutine(lerpRoutine);
+        }
         LerpingScore = false;
         CurrentScore = 0;
         if (ScoreText != null)

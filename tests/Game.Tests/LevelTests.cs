@@ -55,6 +55,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AScoreCountResetMidwayCountsOnlyToTheNewScoreAndEndsOnce()
+		{
+			var session = Play.StartLevel(4);
+			var count = HUD.Instance.ScoreTextAnim;
+			int ends = 0;
+
+			string screen = null;
+			var errors = Play.Capture(() =>
+			{
+				count.UpdateScore(5000, () => ends++);
+				session.Run("wait 0.1");
+				count.Reset();
+				count.UpdateScore(300, () => ends++);
+				screen = session.Run("wait 3", "screen");
+			}).errors;
+
+			Assert.Contains("text HUD/Score: 300\n", screen);
+			Assert.Equal(1, ends);
+			Assert.Equal("", errors);
+		}
+
+		[Fact]
 		public void ASeenLevelGoesStraightToTheLoadingScreen()
 		{
 			var session = Play.Start();

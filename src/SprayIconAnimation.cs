@@ -89,6 +89,12 @@ public class SprayIconAnimation : CustomMonoBehaviour
 		this._originalPosition = this._thisRectTransform.position;
 	}
 
+	// Put back where it rests, so the next OnEnable does not take a shifted position as original.
+	void OnDisable()
+	{
+		this._thisRectTransform.position = this._originalPosition;
+	}
+
 	/// <summary>
 	/// Awake runs before OnEnable, so the RectTransform is ready when the position is read.
 	/// </summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Player;
 using Xunit;
@@ -80,10 +81,13 @@ namespace Game.Tests
 		{
 			var session = Play.StartLevel(4);
 			var busy = default(HeroState.State);
+			var arrow = default(UnityEngine.Vector3);
 			string refused = null, sprayed = null;
 			var errors = Play.Capture(() =>
 			{
 				WalkTo(session, 1);
+				// The arrow, hidden as the hero came, is back where it rests to swing from there again.
+				arrow = LevelManager.Instance.GraffitiSpawner.spawnedGraffiti.Single(g => g.pushAnimation.activeSelf).arrowAnimation.transform.localPosition;
 				// Back down the floor, then a charged attack leaves no hand free to paint.
 				session.Run("drag 0.25 0.5 0.25 0.4 1", "hold 0.8 0.5 0.4", "press Spray");
 				busy = Hero.Instance.HeroState.MyState;
@@ -92,6 +96,7 @@ namespace Game.Tests
 			}).errors;
 
 			Assert.Equal(HeroState.State.AttackingCharged, busy);
+			Assert.Equal((0f, 1.2f), ((float)Math.Round(arrow.x, 3), (float)Math.Round(arrow.y, 3)));
 			Assert.Matches(@"Graffiti\(Clone\)/Push/Spray\n", refused);
 			Assert.Matches(@"graffiti Graffiti\(Clone\) at .* Stencil Skull", sprayed);
 			Assert.Equal("", errors);

@@ -208,7 +208,6 @@ public class LevelSelectButton : CustomMonoBehaviour
         else if (levelInformation.isEndless && !skipEndlessScreen)
         {
             ShowEndlessScreen();
-            MenuTransition.Instance.EndTransition(null);
         }
         else
         {

@@ -24,9 +24,6 @@ public class RectTransformRotateOnZ : CustomMonoBehaviour
 		// Simple Slerp between the two values.
 		_thisRectTransform.rotation = Quaternion.Slerp(_thisRectTransform.rotation, Quaternion.Euler(new Vector3(_thisRectTransform.eulerAngles.x, _thisRectTransform.eulerAngles.y, _movingTowardsMax ? rotationValues.max : rotationValues.min)), Time.deltaTime*time);
 
-		//update timer
-		this._timer -= Time.deltaTime;
-
 		//check if time's elapsed for new transform
 		if (this._timer >= 0f)
 		{

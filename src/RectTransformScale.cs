@@ -26,9 +26,6 @@ public class RectTransformScale : CustomMonoBehaviour
 		// Simple Lerp between the two values.
 		_thisRectTransform.localScale = Vector3.Lerp(_thisRectTransform.localScale, _movingTowardsMax ? end : start, Time.deltaTime*this.speed);
 
-		//update timer
-		this._timer -= Time.deltaTime;
-
 		//check if time's elapsed for new transform
 		if (this._timer >= 0f)
 		{

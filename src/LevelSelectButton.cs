@@ -90,8 +90,8 @@ public class LevelSelectButton : CustomMonoBehaviour
         //Otherwise, show the best score
         if (isActive)
         {
-            // The "0,0" format adds group separators and always shows at least two digits.
-            scoreAmtText.text = information.bestScoreVariable.SimulatedLocalValue.ToString("0,0");
+            // The "#,0" format adds group separators.
+            scoreAmtText.text = information.bestScoreVariable.SimulatedLocalValue.ToString("#,0");
         }
     }
 

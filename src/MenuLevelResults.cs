@@ -159,9 +159,9 @@ public class MenuLevelResults : MenuScreen, IMenuLevelResults
 		TotalAmtText.color = Colors.transparent;
 		TotalAmtText.text = "0";
 		//Header animator//
-		PointsAmtText.text = LevelManager.Instance.LevelRawScore.ToString ("0,0");
+		PointsAmtText.text = LevelManager.Instance.LevelRawScore.ToString ("#,0");
 		//Bonus animator//
-		BonusAmtText.text = LevelManager.Instance.LevelBonus.ToString ("0,0");
+		BonusAmtText.text = LevelManager.Instance.LevelBonus.ToString ("#,0");
 	}
 
 	public void PrepareNormalLevelEnd ()

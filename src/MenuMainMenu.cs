@@ -66,9 +66,8 @@ public class MenuMainMenu : MenuScreen, IMenuMainMenu
 		base.Show ();
 
 		var globalscor = GlobalScore;
-		// With a zero score the "0,0" format would print "00", so the default format is used
-		// instead and shows "0".
-		string scoreFormat = globalscor > 0 ? "0,0" : null;
+		// A zero score uses the default format and shows "0".
+		string scoreFormat = globalscor > 0 ? "#,0" : null;
 		ScoreAmtText.text = GlobalScore.ToString (scoreFormat);
 
 		//Place the hero where it should be on the main menu//

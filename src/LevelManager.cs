@@ -251,9 +251,9 @@ public class LevelManager : Singleton<LevelManager>, ILevelManager
 	    		}
 		    }
 		}
-    	// Runs even for deferred ultra kills, so a clear is not checked twice before the ultra
-    	// ends.
-    	if (IsLevelCleared)
+    	// Deferred ultra kills all see the final counters, so their clear is checked once, after
+    	// the last of them is replayed.
+    	if (!ignoreCounters && IsLevelCleared)
     	{
     		OnLevelCleared();
     	}
@@ -271,6 +271,10 @@ public class LevelManager : Singleton<LevelManager>, ILevelManager
     	foreach(EnemyDefeatedByUltra obj in _defeatedEnemiesByUltra)
     	{
     		this.EnemyWasDefeated(obj.container, obj.defeatedEnemy, true);
+    	}
+    	if (IsLevelCleared)
+    	{
+    		OnLevelCleared();
     	}
 
     	_defeatedEnemiesByUltra.Clear();

@@ -90,6 +90,33 @@ namespace Game.Tests
 			Assert.Equal(6, LevelLoaderManager.Instance.maxClearedLevel.LocalValue);
 		}
 
+		/// <summary>Kills held back by the ultra are replayed after it, and the level clears once.</summary>
+		[Fact]
+		public void AnUltraDefeatingTheLastEnemiesClearsTheLevelOnce()
+		{
+			var session = Play.StartLevel(4);
+			var info = LevelManager.Instance.SpawnedEnemiesInfo;
+			var cleared = 0;
+			LevelManager.Instance.LevelIsCleared.AddListener(() => cleared++);
+			var errors = Play.Capture(() =>
+			{
+				// Budget for three brutes, so the last three enemies are alive together.
+				info.AvailableSpawnValue += 3;
+				for (session.Run("wait 4"); info.RemainingEnemies > 3; session.Run("wait 4"))
+					Alive().First().BeDefeated(Vector2.zero, 10f);
+				Assert.Equal(3, Alive().Count);
+				((Hero)Hero.Instance).FillUltra(1f);
+				session.Run("press Ultra Button Bg", "wait 0.5");
+				foreach (var enemy in Alive())
+					enemy.BeDefeated(Vector2.zero, 10f);
+				session.Run("wait 6");
+			}).errors;
+
+			Assert.True(LevelManager.Instance.IsLevelCleared);
+			Assert.Equal(1, cleared);
+			Assert.Equal("", errors);
+		}
+
 		/// <summary>The roll must reach the last slice: with two one-enemy batches either may come.</summary>
 		[Fact]
 		public void TheWeightedSpawnPickCanRollTheLastBatch()

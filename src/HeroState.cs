@@ -408,6 +408,7 @@ public class HeroState : ActorState, IHeroState
         Hero.PlayAnimation("Stagger", 0, 0);
         Hero.ApplyImpulse(impulse, breakDamp);
         InterruptAttack();
+        InterruptDodge();
     }
 
     public override void Staggering() { }
@@ -430,6 +431,7 @@ public class HeroState : ActorState, IHeroState
         myState = State.Dying;
         Hero.ApplyImpulse(impulse, breakDamp);
         InterruptAttack();
+        InterruptDodge();
         DieAnimCycleCounter = 0;
         ToEndDie = true;
     }

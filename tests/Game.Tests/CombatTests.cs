@@ -65,6 +65,25 @@ namespace Game.Tests
 			Assert.True(Sollavik.Position.x < -0.5f);
 		}
 
+		/// <summary>A hero beaten once the dodge's invulnerability is over, before the dodge ends, stays down.</summary>
+		[Fact]
+		public void AHeroBeatenRightAfterADodgeStaysDownUntilTheGameOver()
+		{
+			var session = Play.StartLevel(4);
+			string over = null;
+			var errors = Play.Capture(() =>
+			{
+				session.Run("doubletap 0.1 0.5", "wait 0.4");
+				Sollavik.CurrentHP = 0f;
+				Sollavik.BeDefeated(Vector2.zero, 10f);
+				over = session.Run("wait 2", "screen");
+			}).errors;
+
+			Assert.Contains("menus: Game Over Menu", over);
+			Assert.Contains("hp 0/100 Dying", over);
+			Assert.Equal("", errors);
+		}
+
 		/// <summary>
 		/// A tap while an attack swings waits for its hit frame to open the next link; once the chain
 		/// has broken, the next tap starts it over.

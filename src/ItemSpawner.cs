@@ -132,8 +132,8 @@ public class ItemSpawner : CustomMonoBehaviour
 	private void Awake()
 	{
 		_remainingToSpawn = this.totalToSpawn;
-		// The wait is built once here, so later changes to randomItemBoxAttemptTimer do not change
-		// the interval between attempts.
+		// The wait is built here, and again whenever the endless options change
+		// randomItemBoxAttemptTimer.
 		_randomSpawnAttemptWfs = new WaitForSeconds(this.randomItemBoxAttemptTimer);
 	}
 
@@ -179,14 +179,20 @@ public class ItemSpawner : CustomMonoBehaviour
 		{
 			endlessOptions.Remove(endlessOption);
 		}
+		_randomSpawnAttemptWfs = new WaitForSeconds(this.randomItemBoxAttemptTimer);
 	}
 
 	/// <summary>
 	/// The count goes down even in endless mode, where it can go below zero. The item is spawned
-	/// first and handed to the box, which holds it until the box is destroyed.
+	/// first and handed to the box, which holds it until the box is destroyed. While no crate is
+	/// unlocked nothing spawns and the count is kept.
 	/// </summary>
 	public void SpawnOne()
 	{
+		if (TotalCrateWeight <= 0)
+		{
+			return;
+		}
 		_remainingToSpawn--;
 
 		Vector3 randPoint = Singleton<LevelInformation>.Instance.LevelArea.RandomPointWithinFirstValidAreaInList;

@@ -50,6 +50,31 @@ namespace Game.Tests
 			Assert.Equal("", errors);
 		}
 
+		/// <summary>A kill option that lengthens the crate timer spaces the crate attempts from then on.</summary>
+		[Fact]
+		public void AnEndlessOptionLengtheningTheCrateTimerTakesEffect()
+		{
+			var session = Play.StartLevel(6);
+			session.Run("press Play", "wait 2", "tap 0.8 0.5", "wait 3");
+			var spawner = LevelManager.Instance.ItemSpawner;
+			spawner.endlessOptions.Add(new EndlessOption { requiredAmountOfKills = 1, increaseRandomSpawnTimer = 60f });
+			int before = 0, after = 0;
+			var errors = Play.Capture(() =>
+			{
+				((Hero)Hero.Instance).Invulnerable = true;
+				UnityEngine.Object.FindObjectOfType<Enemy>().BeDefeated(UnityEngine.Vector2.zero, 10f);
+				session.Run("wait 3");
+				spawner.randomItemBoxSpawnChanceOnTimer = 1f;
+				before = UnityEngine.Object.FindObjectsOfType<Destructible>().Length;
+				session.Run("wait 20");
+				after = UnityEngine.Object.FindObjectsOfType<Destructible>().Length;
+			}).errors;
+
+			// The attempt already waiting still comes; the next one is a minute away.
+			Assert.InRange(after - before, 0, 1);
+			Assert.Equal("", errors);
+		}
+
 		[Fact]
 		public void TheCurrentMissionsRewardUnlocksAtItsScoreNotBelowAndNotAtAllOnceAllAreCleared()
 		{

@@ -54,6 +54,28 @@ namespace Game.Tests
 			Assert.Contains("Metal Crate(Clone)", UnityEngine.Object.FindObjectsOfType<Destructible>().Select(d => d.name));
 		}
 
+		/// <summary>A spawn roll while every crate is locked spawns none and leaves the level's crates for later.</summary>
+		[Fact]
+		public void ARollWhileNoCrateIsUnlockedSpawnsOneOnceACrateIsUnlocked()
+		{
+			var session = Play.StartLevel(4);
+			var spawner = LevelManager.Instance.ItemSpawner;
+			string locked = null, unlocked = null;
+			var errors = Play.Capture(() =>
+			{
+				foreach (var crate in spawner.crateList)
+					crate.toSpawn.destructible.unlocked.SimulatedLocalValue = false;
+				spawner.randomItemBoxSpawnChanceOnTimer = 1f;
+				locked = session.Run("wait 6", "screen");
+				spawner.crateList[0].toSpawn.destructible.unlocked.SimulatedLocalValue = true;
+				unlocked = session.Run("wait 5", "screen");
+			}).errors;
+
+			Assert.DoesNotContain("item Wooden Crate", locked);
+			Assert.Contains("item Wooden Crate", unlocked);
+			Assert.Equal("", errors);
+		}
+
 		/// <summary>Drags on the left half: up or down first, then across (ending faced that way).</summary>
 		static void WalkTo(Session session, float x, float y)
 		{

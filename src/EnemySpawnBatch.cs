@@ -42,12 +42,15 @@ public class EnemySpawnBatch : CollapsableListItem, ICloneable
         get
         {
             // With WhenAllOthersDefeated, any enemy still alive blocks this batch, including one
-            // spawned from another such batch.
+            // spawned from another such batch, and so does any other batch with enemies left to
+            // spawn, save such batches later in the list.
             return _spawnMoment == SpawnMoment.Anytime 
                    || (_spawnMoment == SpawnMoment.OnlyAfterXKills 
                        && Singleton<LevelManager>.Instance.SpawnedEnemiesInfo.DefeatedEnemies >= _spawnAfterXKills) 
                    || (_spawnMoment == SpawnMoment.WhenAllOthersDefeated 
-                       && Singleton<LevelManager>.Instance.SpawnedEnemiesInfo.SpawnedEnemies.Count == 0) /* This should be 0 to make sure that all enemies were defeated, not just the pool wasn't spawned yet*/;
+                       && Singleton<LevelManager>.Instance.SpawnedEnemiesInfo.SpawnedEnemies.Count == 0 /* This should be 0 to make sure that all enemies were defeated, not just the pool wasn't spawned yet*/
+                       && Singleton<LevelManager>.Instance.SpawnedEnemiesInfo.EnemiesToSpawn.Select(b => b.BatchClone).Where(b => b.AreThereStillSpawnableEnemies)
+                           .OrderBy(b => b._spawnMoment == SpawnMoment.WhenAllOthersDefeated).FirstOrDefault() == this);
         }
     }
 

@@ -84,7 +84,7 @@ public class SpawnedEnemiesInformation : CustomBaseClass
     public float AvailableSpawnValue { get; set; }
 
     /// <summary>
-    /// Waves: InitialWave 1, FinalWave 5, current wave 2 gives (1 + 2 - 1) / 4 = 0.5. TotalToSpawn:
+    /// Waves: InitialWave 1, FinalWave 5, current wave 2 gives (1 + 2 - 1) / 5 = 0.4. TotalToSpawn:
     /// 3 defeated of 10 gives 0.4. Endless always reports -1.
     /// </summary>
     public float Progress
@@ -96,7 +96,7 @@ public class SpawnedEnemiesInformation : CustomBaseClass
             {
                 if (_toSpawnInfo.InitialWave == _toSpawnInfo.FinalWave) return 1.0f;
                 return (1f + CurrentWaveNumber - _toSpawnInfo.InitialWave) /
-                       (_toSpawnInfo.FinalWave - _toSpawnInfo.InitialWave);
+                       (_toSpawnInfo.FinalWave - _toSpawnInfo.InitialWave + 1);
             }
             if (_toSpawnInfo.LevelType == EnemySpawnSO.ELevelType.TotalToSpawn)
             {

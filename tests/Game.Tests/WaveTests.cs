@@ -75,6 +75,7 @@ namespace Game.Tests
 				session.Run("wait 4");
 				var alive = Alive();
 				waves.Add(info.CurrentWaveNumber + ": " + string.Join(" ", alive.Select(e => e.name).OrderBy(n => n)));
+				Assert.Equal((i + 1) / 3f, info.Progress, 3);
 				foreach (var enemy in alive.Skip(1))
 					enemy.BeDefeated(Vector2.zero, 10f);
 				session.Run("wait 2");
@@ -135,6 +136,29 @@ namespace Game.Tests
 			Assert.Contains("Brute(Clone)", picks);
 		}
 
+		/// <summary>
+		/// A batch that waits for all others spawns only once they are spent and none is alive, the
+		/// first such batch in the list before the next.
+		/// </summary>
+		[Fact]
+		public void BatchesWaitingForAllOthersComeAfterThemAndInListOrder()
+		{
+			Play.StartLevel(4);
+			var streets = LevelManager.Instance.SpawnedEnemiesInfo.ToSpawnInfo.EnemiesToSpawn;
+			var (thug, brute, last) = (streets[0].Enemy, streets[1].Enemy, EnemySpawnBatch.SpawnMoment.WhenAllOthersDefeated);
+			IEnumerable<string> Spawned(params EnemySpawnBatch[] batches)
+			{
+				var spawn = ScriptableObject.CreateInstance<EnemySpawnSO>();
+				spawn.MaxSpawnValue = 2;
+				spawn.MaxEnemiesAmount = 2;
+				spawn.enemiesToSpawn.AddRange(batches);
+				return Enumerable.Range(0, 20).Select(_ => string.Join(" ", new SpawnedEnemiesInformation(spawn).SpawnedEnemies.Select(e => e.name))).Distinct();
+			}
+
+			Assert.Equal(new[] { "Thug(Clone)" }, Spawned(OneOf(brute, last), OneOf(thug)));
+			Assert.Equal(new[] { "Thug(Clone)" }, Spawned(OneOf(thug, last), OneOf(brute, last)));
+		}
+
 		[Fact]
 		public void WithoutAdsTheResultsLeaveTheBonusOutShowATipAndNextPlaysTheNextLevel()
 		{
@@ -187,10 +211,10 @@ namespace Game.Tests
 			return UnityEngine.Object.FindObjectsOfType<Enemy>().Where(e => !e.IsDefeated).ToList();
 		}
 
-		static EnemySpawnBatch OneOf(GameObject enemy)
+		static EnemySpawnBatch OneOf(GameObject enemy, EnemySpawnBatch.SpawnMoment moment = EnemySpawnBatch.SpawnMoment.Anytime)
 		{
 			var batch = new EnemySpawnBatch { AmountToSpawn = 1 };
-			foreach (var (field, value) in new (string, object)[] { ("_enemy", enemy), ("_spawnCost", 1), ("_spawnChance", 1) })
+			foreach (var (field, value) in new (string, object)[] { ("_enemy", enemy), ("_spawnCost", 1), ("_spawnChance", 1), ("_spawnMoment", moment) })
 				typeof(EnemySpawnBatch).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(batch, value);
 			return batch;
 		}

@@ -33,7 +33,7 @@ public class SpriteFlasher : ISpriteFlasher
     /// </summary>
     int counter;
     /// <summary>
-    /// Kept so a new start can stop the running flash first.
+    /// Kept so a new start can stop the running flash first; null once a flash has finished.
     /// </summary>
     Coroutine flashCoroutine;
 
@@ -75,10 +75,14 @@ public class SpriteFlasher : ISpriteFlasher
     /// </summary>
     public void StartFlashing(MonoBehaviour coroutineHost, Action EndCallback = null, Action ToggleCallback = null)
     {
-        // if flashing right now, stop to not overlap
+        // if flashing right now, stop to not overlap, setting back sprites left flipped mid-cycle
         if (flashCoroutine != null)
         {
             coroutineHost.StopCoroutine(flashCoroutine);
+            if (counter % 2 == 1)
+            {
+                ToggleSprites();
+            }
         }
 
         flashCoroutine = coroutineHost.StartCoroutine(FlashCoroutine(EndCallback, ToggleCallback));
@@ -103,6 +107,7 @@ public class SpriteFlasher : ISpriteFlasher
 
             yield return IntervalWait;
         }
+        flashCoroutine = null;
 
         if (EndCallback != null)
         {

@@ -200,6 +200,18 @@ namespace Game.Tests
 			Assert.Equal("", errors);
 		}
 
+		/// <summary>A mark passed while the bar still flashes for the last one restarts the flash, which leaves the bar shown.</summary>
+		[Fact]
+		public void TheUltraBarStaysShownWhenItPassesTwoMarksInQuickSuccession()
+		{
+			var session = Play.StartLevel(4);
+			Sollavik.FillUltra(0.3f);
+			session.Run("wait 0.1");
+			Sollavik.FillUltra(0.3f);
+
+			Assert.Contains("image HUD/Bars Bg/Ultra: Ultra Bar fill 0.6", session.Run("wait 3", "screen"));
+		}
+
 		[Fact]
 		public void AWeaponOnTheFloorIsGrabbedOnTouchAndWearsDownOnHits()
 		{

@@ -257,14 +257,14 @@ public class Actor : APooledObject, IActor
 
     public Vector2 ClampPositionToLevel(Vector2 pos)
     {
-        // Clamping works on the floor point, so the offset is added before the level clamp and
-        // removed after it.
-        pos.y += floorOffset;
-
         if (LevelInformation.Instance == null)
         {
             return pos;
         }
+
+        // Clamping works on the floor point, so the offset is added before the level clamp and
+        // removed after it.
+        pos.y += floorOffset;
 
         pos = LevelInformation.Instance.ClampInsideArea(pos);
 

@@ -22,6 +22,11 @@ public class Follow : CustomMonoBehaviour, IFollow
     {
         Target = new UnityTransform(target);
         Rbody = new UnityRigidbody2D(GetComponent<Rigidbody2D>());
+        // A target set in the inspector is seeded as FollowTarget seeds a new one.
+        if (target != null)
+        {
+            FollowTarget(Target);
+        }
     }
     void FixedUpdate()
     {

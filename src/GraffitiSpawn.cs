@@ -194,13 +194,14 @@ public class GraffitiSpawn : APooledObject
 		}
 		else
 		{
-			sfxInstance.Stop();
+			sfxInstance?.Stop();
 			RevertPermanentState();			
 		}
 	}
 	/// <summary>
 	/// Runs once per frame for the length of the painting animation. Leaving the Painting state
-	/// early cancels the overwrite and makes the graffiti removable again.
+	/// early cancels the overwrite and makes the graffiti removable again. The audio player can
+	/// return no sound, so the sound is only paused, played and stopped when there is one.
 	/// </summary>
 	public IEnumerator AttemptToGraffiti(VFX dustCloud, UnityEngineWrapper.IUnityAudioSource sprayingSE )
 	{
@@ -238,18 +239,18 @@ public class GraffitiSpawn : APooledObject
 			if (HUD.Instance.GamePaused && !previousPauseState)
 			{
 				previousPauseState = true;
-				sprayingSE.Pause();
+				sprayingSE?.Pause();
 			}
 			else if (!HUD.Instance.GamePaused && previousPauseState)
 			{
 				previousPauseState = false;
-				sprayingSE.Play();
+				sprayingSE?.Play();
 			}
 			yield return null;
 		}
 		canSpray.Despawn();
 		dustCloud.EndVFX();
-		sprayingSE.Stop();
+		sprayingSE?.Stop();
 
 		// Cleared before the outcome is handled, so another paint can start whether this one
 		// succeeded or failed.

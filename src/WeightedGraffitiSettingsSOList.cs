@@ -86,7 +86,8 @@ public class WeightedGraffitiSettingsSOList
                 weight -= item.Weight;
 
 
-                if (weight <= 0.0f)
+                // An exhausted entry (weight zero) is never picked, even by a draw of zero.
+                if (weight <= 0.0f && item.Weight > 0.0f)
                 {
                     item.amountOfSelections--;
                     if (item.amountOfSelections <= 0)
@@ -99,8 +100,8 @@ public class WeightedGraffitiSettingsSOList
             }
 
             // Reached only if no entry brought the draw to zero or below, such as an empty list or
-            // zero total weight that is not reset. Here result is still null.
-            return result.item;
+            // zero total weight that is not reset. Here result is still null, and so is the pick.
+            return result?.item;
         }
     }
 

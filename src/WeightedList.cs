@@ -51,8 +51,8 @@ public class WeightedList<TWeightedItem, TItem> : WeightedCollection<TWeightedIt
                 if (percentage <= 0)
                     return i.item;
             }
-            // Reached only if no item consumed the roll; selected is null here.
-            return selected.item;
+            // Reached only if no item consumed the roll; selected is null here, and so is the pick.
+            return selected?.item;
         }
     }
 

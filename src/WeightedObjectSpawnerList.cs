@@ -86,21 +86,26 @@ public class WeightedObjectSpawnerList
                 weight -= item.Weight;
 
 
-                if (weight <= 0.0f)
+                // An exhausted entry (weight zero) is never picked, even by a draw of zero.
+                if (weight <= 0.0f && item.Weight > 0.0f)
                 {
-                    item.amountOfSelections--;
-                    if (item.amountOfSelections <= 0)
+                    // Only limited entries use up their selections.
+                    if (item.allowedSelections == WeightedObjectSpawner.EAmountOfSelections.HasLimit)
                     {
-                        // Exhausted entries drop out of the pool by weight and stay in the list.
-                        item.weight = 0.0f;
+                        item.amountOfSelections--;
+                        if (item.amountOfSelections <= 0)
+                        {
+                            // Exhausted entries drop out of the pool by weight and stay in the list.
+                            item.weight = 0.0f;
+                        }
                     }
                     return item.item;
                 }
             }
 
             // Reached only if no entry brought the draw to zero or below, such as an empty list or
-            // zero total weight that is not reset. Here result is still null.
-            return result.item;
+            // zero total weight that is not reset. Here result is still null, and so is the pick.
+            return result?.item;
         }
     }
 

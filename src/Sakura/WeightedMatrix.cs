@@ -43,14 +43,14 @@ namespace Sakura
         {
             get
             {
-                // The total is read before any reset, so a reset here does not change the range of
-                // this roll.
                 float totalWeight = TotalWeight;
                 // Progressive weights that have decayed to near zero are restored, but only for
-                // resettable collections and not for fixed or unspecified types.
+                // resettable collections and not for fixed or unspecified types; the roll then
+                // spans the restored total.
                 if (progressionType != EWeightProgressionType.Fixed && progressionType != EWeightProgressionType.Unspecified && Math.Abs(totalWeight) < 0.1f && isResettable)
                 {
                     ResetWeights();
+                    totalWeight = TotalWeight;
                 }
 
                 // pick a random percentage of the total weight.
@@ -101,7 +101,7 @@ namespace Sakura
         }
 
         /// <summary>
-        /// Restores selection counts only; weights are left as they are.
+        /// Restores selection counts and weights.
         /// </summary>
         protected override void ResetWeights()
         {
@@ -110,6 +110,7 @@ namespace Sakura
             {
                 item1 = item;
                 item1.AmountOfSelections = item1.OriginalAmountOfSelections;
+                item1.Weight = item1.OriginalWeight;
             }
         }
 

@@ -205,11 +205,17 @@ namespace Game.Tests
 		public void TheUltraBarStaysShownWhenItPassesTwoMarksInQuickSuccession()
 		{
 			var session = Play.StartLevel(4);
-			Sollavik.FillUltra(0.3f);
-			session.Run("wait 0.1");
-			Sollavik.FillUltra(0.3f);
+			string screen = null;
+			var errors = Play.Capture(() =>
+			{
+				Sollavik.FillUltra(0.3f);
+				session.Run("wait 0.1");
+				Sollavik.FillUltra(0.3f);
+				screen = session.Run("wait 3", "screen");
+			}).errors;
 
-			Assert.Contains("image HUD/Bars Bg/Ultra: Ultra Bar fill 0.6", session.Run("wait 3", "screen"));
+			Assert.Contains("image HUD/Bars Bg/Ultra: Ultra Bar fill 0.6", screen);
+			Assert.Equal("", errors);
 		}
 
 		[Fact]

@@ -90,11 +90,9 @@ namespace Sakura
             get
             {
                 float weight = 0;
-                WeightedItem<TItem> t;
                 foreach (var item in _matrix)
                 {
-                    t = item;
-                    weight += t.Weight;
+                    weight += item.Weight;
                 }
                 return weight;
             }
@@ -105,12 +103,10 @@ namespace Sakura
         /// </summary>
         protected override void ResetWeights()
         {
-            WeightedItem<TItem> item1;
             foreach (var item in _matrix)
             {
-                item1 = item;
-                item1.AmountOfSelections = item1.OriginalAmountOfSelections;
-                item1.Weight = item1.OriginalWeight;
+                item.AmountOfSelections = item.OriginalAmountOfSelections;
+                item.Weight = item.OriginalWeight;
             }
         }
 
@@ -190,11 +186,8 @@ namespace Sakura
 
         private WeightedItem<TItem> GetItemAtPosition(IntVector2 itemToGetIndex)
         {
-            WeightedItem<TItem> target = null;
             // Position x is the column and y the row, matching the [y, x] storage.
-            target = _matrix[itemToGetIndex.y, itemToGetIndex.x];
-
-            return target;
+            return _matrix[itemToGetIndex.y, itemToGetIndex.x];
         }
     }
 }

@@ -60,15 +60,15 @@ namespace Sakura
                 float percentage = UnityEngine.Random.Range(0, totalWeight);
 
                 IntVector2 indexer = IntVector2.Zero;
-                TWeightedItem t;
+                TWeightedItem weightedItem;
                 // Rows are walked first, so ties in the roll resolve toward earlier rows and
                 // columns.
                 for (int i = 0; i < _matrix.GetLength(0); i++)
                 {
                     for (int j = 0; j < _matrix.GetLength(1); j++)
                     {
-                        t = _matrix[i, j];
-                        percentage -= t.Weight;
+                        weightedItem = _matrix[i, j];
+                        percentage -= weightedItem.Weight;
                         if (percentage <= 0)
                         {
                             indexer.x = j;
@@ -76,7 +76,7 @@ namespace Sakura
                             // Weights are updated only after a pick; the fallback below skips the
                             // update.
                             UpdateWeights(indexer);
-                            return t.item;
+                            return weightedItem.item;
                         }
                     }
                 }

@@ -21,12 +21,10 @@ namespace GooglePlayGames
 
             GooglePlayGames.OurUtils.Logger.d(
                 "Creating Android IPlayGamesClient Client");
-            GooglePlayGames.BasicApi.IPlayGamesClient client;
             // Every non-editor runtime gets the native client with the Android backend.
-            client = new GooglePlayGames.Native.NativeClient(
+            return new GooglePlayGames.Native.NativeClient(
                 config,
                 new Android.AndroidClient());
-            return client;
         }
     }
 }

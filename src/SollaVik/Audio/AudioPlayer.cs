@@ -75,15 +75,15 @@ namespace SollaVik.Audio
         /// With soloSonidoAlgunaVez the SFX is not started again while this GameObject is already
         /// playing it; the source playing it is returned instead.
         /// </summary>
-        public IUnityAudioSource Play(ISFX sfx, IUnityGameObject source, bool isLoop = false, bool soloSonidoAlgunaVez = false)
+        public IUnityAudioSource Play(ISFX sfx, IUnityGameObject go, bool isLoop = false, bool soloSonidoAlgunaVez = false)
         {
             if (soloSonidoAlgunaVez)
             {
-                IUnityAudioSource playing = IsPlayingAudioSource(SourcesOf(source.gameObject), sfx);
+                IUnityAudioSource playing = IsPlayingAudioSource(SourcesOf(go.gameObject), sfx);
                 if (playing != null) return playing;
             }
             IUnityAudioSource audioSource = Play(sfx, FreeSource(), isLoop);
-            Find(audioSource).owner = source.gameObject;
+            Find(audioSource).owner = go.gameObject;
             return audioSource;
         }
         #endregion

@@ -62,6 +62,6 @@ namespace SollaVik.Audio
         /// Plays for this GameObject, as IsThisSFXPlaying(go, sfx) checks. isLoop defaults to
         /// false here too.
         /// </summary>
-        IUnityAudioSource Play(ISFX sfx, IUnityGameObject source, bool isLoop = false, bool soloSonidoAlgunaVez = false);
+        IUnityAudioSource Play(ISFX sfx, IUnityGameObject go, bool isLoop = false, bool soloSonidoAlgunaVez = false);
     }
 }

@@ -278,10 +278,9 @@ public class Actor : APooledObject, IActor
         if (LevelInformation.Instance == null) return;
         Vector2 pos = LevelInformation.Instance.ClampInsideArea(FloorPosition);
 
-        Vector2 newPos = pos;
-        newPos.y -= floorOffset;
+        pos.y -= floorOffset;
 
-        Rbody.position = newPos;
+        Rbody.position = pos;
     }
     #endregion
 

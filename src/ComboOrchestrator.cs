@@ -52,8 +52,6 @@ public class ComboOrchestrator : IComboOrchestrator
         AtkTrigger = triggerInst.GetComponent<AttackTrigger>();
         AtkTrigger.Initialize(OnHitCallback);
 
-        float comboForce = CurrentComboNode.Force;
-
         if (box != null)
         {
             AtkTrigger.Setup(triggerPos, actor, CurrentComboNode, box.size);

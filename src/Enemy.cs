@@ -148,8 +148,7 @@ public class Enemy : Actor, IEnemy, IEquatable<Enemy>
             // Based on max hp, not remaining HP, e.g. hp 3 with a weapon defeat gives 3 * 24 = 72.
             var basebonus = (uint) (hp * bonusMultiplier);
             LevelManager.Instance.AddBonus(basebonus);
-            const float modifier = FILL_ULTRA_HIT_ADD * FILL_ULTRA_WEAPON_HIT_MULTIPLIER;
-            UltraFillAmount = modifier;
+            UltraFillAmount = FILL_ULTRA_HIT_ADD * FILL_ULTRA_WEAPON_HIT_MULTIPLIER;
         }
 
         if (isCharged)
@@ -159,8 +158,7 @@ public class Enemy : Actor, IEnemy, IEquatable<Enemy>
                 : ENEMY_STAGGER_CHARGED_BONUS_MULTIPLIER;
             var basebonus = (uint) (hp * bonusMultiplier);
             LevelManager.Instance.AddBonus(basebonus);
-            const float normalModifier = FILL_ULTRA_HIT_ADD * FILL_ULTRA_CHARGED_HIT_MULTIPLIER;
-            UltraFillAmount = normalModifier;
+            UltraFillAmount = FILL_ULTRA_HIT_ADD * FILL_ULTRA_CHARGED_HIT_MULTIPLIER;
         }
 
         if (isUltra && killed)
@@ -175,9 +173,7 @@ public class Enemy : Actor, IEnemy, IEquatable<Enemy>
         }
         else if (killed)
         {
-            const float UltraFillNormalMultiplier =
-                FILL_ULTRA_HIT_ADD * FILL_ULTRA_DEFEAT_MULTIPLIER;
-            UltraFillAmount = UltraFillNormalMultiplier;
+            UltraFillAmount = FILL_ULTRA_HIT_ADD * FILL_ULTRA_DEFEAT_MULTIPLIER;
         }
 
 
@@ -253,7 +249,6 @@ public class Enemy : Actor, IEnemy, IEquatable<Enemy>
 
     public UnityGameObject GetGameObject()
     {
-        var unityGo = new UnityGameObject(gameObject);
-        return unityGo;
+        return new UnityGameObject(gameObject);
     }
 }

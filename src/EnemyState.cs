@@ -185,9 +185,7 @@ public class EnemyState : ActorState, IEnemyState
 
     public void AttackChooseCombo()
     {
-        var ecAttackNodeInfo = combos[0];
-
-        ComboOrchestrator.StartCombo(ecAttackNodeInfo);
+        ComboOrchestrator.StartCombo(combos[0]);
     }
 
     public override void Attacking()

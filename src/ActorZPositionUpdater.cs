@@ -30,8 +30,8 @@ public class ActorZPositionUpdater : IActorZPositionUpdater
     /// </summary>
     public void UpdateZPosition()
     {
-        Vector3 localPos = tfm.position;
-        localPos.z = localPos.y * MULTIPLIER;
-        tfm.position = localPos;
+        Vector3 pos = tfm.position;
+        pos.z = pos.y * MULTIPLIER;
+        tfm.position = pos;
     }
 }

@@ -158,8 +158,8 @@ public class EnemyState : ActorState, IEnemyState
     public override void Moving()
     {
         Vector2 enemyPosition = enemy.Position;
-        Vector2 heroPosition = Hero.Instance.Position + targetOffset;
-        Vector2 direction = (heroPosition - enemyPosition).normalized;
+        Vector2 targetPosition = Hero.Instance.Position + targetOffset;
+        Vector2 direction = (targetPosition - enemyPosition).normalized;
         // Mathf.Sign returns 1 for zero, so a direction straight up or down faces right.
         enemy.VerifyFacingSide((int) Mathf.Sign(direction.x));
 
@@ -171,7 +171,7 @@ public class EnemyState : ActorState, IEnemyState
         enemy.Rbody.MovePosition(newPosition);
 
         // Measured from the position before this step's move, against combos[0], which must exist.
-        var distance = Vector2.Distance(heroPosition, enemyPosition);
+        var distance = Vector2.Distance(targetPosition, enemyPosition);
 
         if (distance < combos[0].MinimumAttackDistance) Attack();
     }
@@ -241,8 +241,8 @@ public class EnemyState : ActorState, IEnemyState
         }
 
         enemy.ApplyImpulse(impulse, breakDamp);
-        var staggerAnimIndex = IsTank ? 1 : 0;
-        enemy.PlayAnimation("Stagger", staggerAnimIndex, 0f);
+        var staggerAnimLayer = IsTank ? 1 : 0;
+        enemy.PlayAnimation("Stagger", staggerAnimLayer, 0f);
     }
 
 

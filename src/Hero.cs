@@ -150,9 +150,9 @@ public class Hero : Actor, IHero
 
 		// The local is true when the hero is neither dodging nor doing the ultra. Those states own
 		// invulnerability and clear it themselves, so it is left on for them.
-		var invulnerable = HeroState.MyState != global::HeroState.State.Dodging && 
+		var canEndInvulnerability = HeroState.MyState != global::HeroState.State.Dodging && 
 		                    HeroState.MyState != global::HeroState.State.PerformingUltra;
-		if (invulnerable)
+		if (canEndInvulnerability)
 		{
 			Invulnerable = false;
 		}

@@ -82,9 +82,9 @@ public class HeroComboOrchestrator : ComboOrchestrator, IHeroComboOrchestrator
 
         // Only the last attack of the chain passes the clip length to Attack. Earlier attacks pass
         // 0.
-        float heroMaxJumpVel = lastAttack ? CurrentComboNode.AnimationClip.length : 0f;
+        float attackDuration = lastAttack ? CurrentComboNode.AnimationClip.length : 0f;
 
-        Hero.HeroState.Attack(heroMaxJumpVel);
+        Hero.HeroState.Attack(attackDuration);
        
         // Weapon animations play on layer 1. Normalized time 0 restarts a repeated clip from its
         // first frame.

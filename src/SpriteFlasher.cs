@@ -42,9 +42,9 @@ public class SpriteFlasher : ISpriteFlasher
         Imgs = new IUnityImage[] { img };
         SharedConstructor(interval, flashes);
     }
-    public SpriteFlasher(IUnityImage[] img, float interval, int flashes)
+    public SpriteFlasher(IUnityImage[] imgs, float interval, int flashes)
     {
-        Imgs = img;
+        Imgs = imgs;
         SharedConstructor(interval, flashes);
     }
     public SpriteFlasher(IUnitySpriteRenderer rdr, float interval, int flashes)
@@ -52,9 +52,9 @@ public class SpriteFlasher : ISpriteFlasher
         Rdrs = new IUnitySpriteRenderer[] { rdr };
         SharedConstructor(interval, flashes);
     }
-    public SpriteFlasher(IUnitySpriteRenderer[] rdr, float interval, int flashes)
+    public SpriteFlasher(IUnitySpriteRenderer[] rdrs, float interval, int flashes)
     {
-        Rdrs = rdr;
+        Rdrs = rdrs;
         SharedConstructor(interval, flashes);
     }
 

@@ -35,7 +35,7 @@ public class EndlessOption : CollapsableListItem
 		{
 			// Divides by 100.0f so integer division never truncates; 25 becomes 0.25 and -100
 			// becomes -1.
-			return (float)(increaseSpawnChanceByPercent / 100.0f);
+			return increaseSpawnChanceByPercent / 100.0f;
 		}
 	}
 	#endregion

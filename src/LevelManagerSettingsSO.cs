@@ -22,36 +22,36 @@ public class LevelManagerSettingsSO : CustomScriptableObject, ILevelManagerSetti
 	#endregion
 	#region properties
 	/// <summary>
-	/// Each property casts its AudioClipSO to SFX to meet the interface.
+	/// Each property returns its AudioClipSO, which is an SFX, as ISFX.
 	/// </summary>
 	public ISFX GameOverClip {
 		get {
-			return (SFX)this.gameOverClip;
+			return this.gameOverClip;
 		}
 	}
 	public ISFX SuccessfulSpray {
 		get {
-			return (SFX)this.successfulSpray;
+			return this.successfulSpray;
 		}
 	}
 	public ISFX CanSpraySE {
 		get {
-			return (SFX)this.canSpraySE;
+			return this.canSpraySE;
 		}
 	}
 	public ISFX GraffitiSpawnSE {
 		get {
-			return (SFX)this.graffitiSpawnSE;
+			return this.graffitiSpawnSE;
 		}
 	}
 	public ISFX OnLevelClearedClip {
 		get {
-			return (SFX)this.onLevelClearedClip;
+			return this.onLevelClearedClip;
 		}
 	}
 	public ISFX ExplosionClip {
 		get {
-			return (SFX)this.explosionClip;
+			return this.explosionClip;
 		}
 	}
 	#endregion

@@ -101,7 +101,7 @@ public class SpawnedEnemiesInformation : CustomBaseClass
             if (_toSpawnInfo.LevelType == EnemySpawnSO.ELevelType.TotalToSpawn)
             {
                 if (_toSpawnInfo.TotalToSpawn == 1) return 1.0f;
-                return (float) (DefeatedEnemies + 1f) / _toSpawnInfo.TotalToSpawn;
+                return (DefeatedEnemies + 1f) / _toSpawnInfo.TotalToSpawn;
             }
 
             return -1f;

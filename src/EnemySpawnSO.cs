@@ -382,12 +382,12 @@ public class EnemySpawnSO : CustomScriptableObject
         {
             // Returns true on the first repeated kill count, meaning two changes fire at the same
             // mark.
-            var IDs = new HashSet<int>();
+            var killCounts = new HashSet<int>();
             foreach (var change in endlessDifficultyProgression)
             {
-                if (!IDs.Contains(change.requiredAmountOfKills))
+                if (!killCounts.Contains(change.requiredAmountOfKills))
                 {
-                    IDs.Add(change.requiredAmountOfKills);
+                    killCounts.Add(change.requiredAmountOfKills);
                 }
                 else
                 {

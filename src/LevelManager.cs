@@ -158,13 +158,13 @@ public class LevelManager : Singleton<LevelManager>, ILevelManager
 
     public void RandomlySpawnWithinArea(SpawnedEnemyBatchInfo spawnerBatch)
     {
-    	GameObject o = spawnerBatch.Spawner
+    	GameObject enemyObject = spawnerBatch.Spawner
     		.DelayedSpawn(
     			Singleton<LevelInformation>.Instance.enemySpawnTimeOffset,
     			Singleton<LevelInformation>.Instance.LevelArea.RandomPointWithinFirstValidAreaInList,
     			Quaternion.identity, null, () =>{return Singleton<LevelInformation>.Instance == null;});
 
-		Enemy enemy = o.GetComponent<Enemy>();
+		Enemy enemy = enemyObject.GetComponent<Enemy>();
     	enemy.SpawnerBatch = spawnerBatch;
 
     	this.SpawnedEnemiesInfo.SpawnedEnemies.Add(enemy);
@@ -268,9 +268,9 @@ public class LevelManager : Singleton<LevelManager>, ILevelManager
 
     	// Clear comes after the loop, since deferred calls run outside an ultra and never add to
     	// this list.
-    	foreach(EnemyDefeatedByUltra obj in _defeatedEnemiesByUltra)
+    	foreach(EnemyDefeatedByUltra deferredKill in _defeatedEnemiesByUltra)
     	{
-    		this.EnemyWasDefeated(obj.container, obj.defeatedEnemy, true);
+    		this.EnemyWasDefeated(deferredKill.container, deferredKill.defeatedEnemy, true);
     	}
     	if (IsLevelCleared)
     	{

@@ -46,10 +46,10 @@ public class VFX : APooledObject, IVFX {
     ParticleSysts = GetComponentsInChildren<ParticleSystem>();
 		ParticleChildrenTfms = new IUnityTransform[Tfm.childCount];
 		ParticleChildrenLocPos = new Vector3[Tfm.childCount];
-		for (int i1 = 0; i1 < Tfm.childCount; i1++) {
-			UnityTransform child = new UnityTransform(Tfm.GetChild(i1));
-			ParticleChildrenTfms[i1] = child;
-			ParticleChildrenLocPos[i1] = child.localPosition;
+		for (int i = 0; i < Tfm.childCount; i++) {
+			UnityTransform child = new UnityTransform(Tfm.GetChild(i));
+			ParticleChildrenTfms[i] = child;
+			ParticleChildrenLocPos[i] = child.localPosition;
 		}
 		VFXSprite = new UnitySpriteRenderer(GetComponentInChildren<SpriteRenderer>());
 	}

@@ -67,13 +67,13 @@ public class WeightedGraffitiSettingsSOList
                 _hasBeenInitialized = true;
             }
 
-            var tw = TotalWeight;
+            var totalWeight = TotalWeight;
             // When all weights are near zero, resettable lists restore the original counts and
             // weights.
-            if (Mathf.Abs(tw) < 0.1f && isResettable)
+            if (Mathf.Abs(totalWeight) < 0.1f && isResettable)
             {
                 ResetWeights();
-                tw = TotalWeight;
+                totalWeight = TotalWeight;
             }
 
             WeightedGraffitiSettingsSO result = null;

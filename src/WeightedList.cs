@@ -26,9 +26,9 @@ public class WeightedList<TWeightedItem, TItem> : WeightedCollection<TWeightedIt
         {
             // The total is recomputed on every read, so weight edits take effect at once.
             float weight = 0;
-            foreach (var i in list)
+            foreach (var weightedItem in list)
             {
-                weight += i.Weight;
+                weight += weightedItem.Weight;
             }
             return weight;
         }
@@ -44,12 +44,12 @@ public class WeightedList<TWeightedItem, TItem> : WeightedCollection<TWeightedIt
             TWeightedItem selected = null;
             // With weights 1 and 3, a roll of 2.5 passes the first item (1.5 left) and selects the
             // second.
-            float percentage = Random.Range(0, TotalWeight);
-            foreach (TWeightedItem i in list)
+            float roll = Random.Range(0, TotalWeight);
+            foreach (TWeightedItem weightedItem in list)
             {
-                percentage -= i.Weight;
-                if (percentage <= 0)
-                    return i.item;
+                roll -= weightedItem.Weight;
+                if (roll <= 0)
+                    return weightedItem.item;
             }
             // Reached only if no item consumed the roll; selected is null here, and so is the pick.
             return selected?.item;

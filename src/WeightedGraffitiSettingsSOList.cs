@@ -76,7 +76,6 @@ public class WeightedGraffitiSettingsSOList
                 totalWeight = TotalWeight;
             }
 
-            WeightedGraffitiSettingsSO result = null;
             // Roulette pick. With weights 1, 3 and a draw of 2.5, subtracting 1 leaves 1.5 and
             // subtracting 3 leaves -1.5, so the second entry is picked.
             float weight = Random.Range(0, TotalWeight);
@@ -100,8 +99,8 @@ public class WeightedGraffitiSettingsSOList
             }
 
             // Reached only if no entry brought the draw to zero or below, such as an empty list or
-            // zero total weight that is not reset. Here result is still null, and so is the pick.
-            return result?.item;
+            // zero total weight that is not reset, so nothing is picked.
+            return null;
         }
     }
 

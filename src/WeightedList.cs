@@ -41,7 +41,6 @@ public class WeightedList<TWeightedItem, TItem> : WeightedCollection<TWeightedIt
     {
         get
         {
-            TWeightedItem selected = null;
             // With weights 1 and 3, a roll of 2.5 passes the first item (1.5 left) and selects the
             // second.
             float roll = Random.Range(0, TotalWeight);
@@ -51,8 +50,8 @@ public class WeightedList<TWeightedItem, TItem> : WeightedCollection<TWeightedIt
                 if (roll <= 0)
                     return weightedItem.item;
             }
-            // Reached only if no item consumed the roll; selected is null here, and so is the pick.
-            return selected?.item;
+            // Reached only if no item consumed the roll, so nothing is picked.
+            return null;
         }
     }
 

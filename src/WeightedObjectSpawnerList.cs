@@ -76,7 +76,6 @@ public class WeightedObjectSpawnerList
                 totalWeight = TotalWeight;
             }
 
-            WeightedObjectSpawner result = null;
             // Roulette pick. With weights 2, 2 and a draw of 3, subtracting 2 leaves 1 and
             // subtracting 2 leaves -1, so the second entry is picked.
             float weight = Random.Range(0, TotalWeight);
@@ -104,8 +103,8 @@ public class WeightedObjectSpawnerList
             }
 
             // Reached only if no entry brought the draw to zero or below, such as an empty list or
-            // zero total weight that is not reset. Here result is still null, and so is the pick.
-            return result?.item;
+            // zero total weight that is not reset, so nothing is picked.
+            return null;
         }
     }
 

@@ -8,8 +8,8 @@ public class VFX : APooledObject, IVFX {
 	/// </summary>
 	string[] anims = new string[] { "vfx golpe debil", "vfx golpe fuerte", "vfx ultra charge", "vfx explosion", "vfx grafity spray", "vfx grafity cloud" };
 	/// <summary>
-	/// These values are cast straight to a sprite sorting order. OnDespawn resets the order to 10,
-	/// which equals Default.
+	/// These values are cast straight to a sprite sorting order. OnDespawn resets the order to
+	/// Default.
 	/// </summary>
 	public enum OrdingInLayer {
 		Default = 10,
@@ -60,7 +60,7 @@ public class VFX : APooledObject, IVFX {
   /// </summary>
   public override void OnDespawn() {
 		if (VFXSprite != null && VFXSprite.Value() != null) {
-			VFXSprite.sortingOrder = 10;
+			VFXSprite.sortingOrder = (int)OrdingInLayer.Default;
 			VFXSprite.color = Color.white;
 			VFXSprite.sprite = null;
 		}

@@ -180,8 +180,8 @@ public class GraffitiSpawner : CustomMonoBehaviour
     /// </summary>
     public void SetInteractableArea(GraffitiSpawn spawn, RectangleArea2D containerArea)
     {
-        float multipler = GRAFFITIING_ENEMY_EXIT_TIME;
-        spawn.interactableArea.size = new Vector2(spawn.graffitiImage.rectTransform.sizeDelta.x * multipler, spawn.interactableArea.size.y);
+        float multiplier = 1.5f;
+        spawn.interactableArea.size = new Vector2(spawn.graffitiImage.rectTransform.sizeDelta.x * multiplier, spawn.interactableArea.size.y);
     }
     #endregion
 

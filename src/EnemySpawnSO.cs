@@ -183,9 +183,9 @@ public class EnemySpawnSO : CustomScriptableObject
     #region DEBUGGING
 
     /// <summary>
-    /// Returns true when every cost is positive, despite the name.
+    /// Returns true when every cost is positive.
     /// </summary>
-    public bool Debug_CheckIfCostIsNegativeOrZero
+    public bool Debug_AreAllCostsPositive
     {
         get
         {

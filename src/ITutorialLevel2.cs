@@ -7,8 +7,8 @@ public interface ITutorialLevel2 : ITutorial {
 
 	string DodgeTutoTextEn{ get; }
 	string DodgeTutoTextEs{ get; }
-	int RequiredChargedAttacks{ get; }
-	int ChargedAttacksCounter{ get; }
+	int RequiredDodges{ get; }
+	int DodgesCounter{ get; }
 	void ShowDodgeTutorial();
 
 }

@@ -149,7 +149,7 @@ public class ItemSpawner : CustomMonoBehaviour
 	/// then removed. Repeatable ones fire every requiredAmountOfRepetitionKills after it; with 5
 	/// and 2 that is kills 7, 9, 11 and so on.
 	/// </summary>
-	public void AttemptToChanceItemSpawnChance()
+	public void AttemptToChangeItemSpawnChance()
 	{
 		if (endlessOptions.Count <= 0)
 		{

@@ -247,7 +247,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelManager
 		    	if (SpawnedEnemiesInfo.ToSpawnInfo.LevelType == EnemySpawnSO.ELevelType.Endless)
 	    		{
 	    			SpawnedEnemiesInfo.AttemptToChangeEndlessDifficulty();
-	    			this.ItemSpawner.AttemptToChanceItemSpawnChance();
+	    			this.ItemSpawner.AttemptToChangeItemSpawnChance();
 	    		}
 		    }
 		}

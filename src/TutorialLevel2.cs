@@ -24,16 +24,13 @@ public class TutorialLevel2 : Tutorial, ITutorialLevel2
             return dodgeTutoTextEs;
         }
     }
-    /// <summary>
-    /// Despite the name, this returns the required dodge count.
-    /// </summary>
-    public int RequiredChargedAttacks
+    public int RequiredDodges
     {
         get {
             return requiredDodges;
         }
     }
-    public int ChargedAttacksCounter
+    public int DodgesCounter
     {
         get;
         private set;
@@ -69,10 +66,9 @@ public class TutorialLevel2 : Tutorial, ITutorialLevel2
     {
         base.HeroDodged();
 
-        // Counts dodges; the counter name refers to charged attacks.
-        ChargedAttacksCounter++;
+        DodgesCounter++;
 
-        if (ChargedAttacksCounter >= RequiredChargedAttacks)
+        if (DodgesCounter >= RequiredDodges)
         {
             Completed(true);
         }

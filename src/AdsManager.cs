@@ -63,7 +63,7 @@ public class AdsManager : Singleton<AdsManager>, IAdsManager
     {
         get
         {
-            int pixelHeight = 0;
+            int bannerHeightDP = 0;
 
             // Converts pixels to density-independent units at 160 dpi per dp, e.g. 1920 px at 480
             // dpi is 640 dp.
@@ -73,18 +73,18 @@ public class AdsManager : Singleton<AdsManager>, IAdsManager
             // gives 90.
             if (heightDP < 400)
             {
-                pixelHeight = 32;
+                bannerHeightDP = 32;
             }
             else if (heightDP >= 400 && heightDP <= 720)
             {
-                pixelHeight = 50;
+                bannerHeightDP = 50;
             }
             else
             {
-                pixelHeight = 90;
+                bannerHeightDP = 90;
             }
 
-            return pixelHeight;
+            return bannerHeightDP;
         }
     }
     public int SmartBannerPxHeight { get; private set; }
@@ -283,8 +283,8 @@ public class AdsManager : Singleton<AdsManager>, IAdsManager
         float minutesDiff = timeDiff / 60;
         // lastInterstitialTime starts at 0, so the first interstitial waits until
         // interstitialGameplayMinutes of unscaled time have passed since startup.
-        bool showed = minutesDiff >= interstitialGameplayMinutes;
-        if (IsInterestitialReady() && showed)
+        bool enoughTimePassed = minutesDiff >= interstitialGameplayMinutes;
+        if (IsInterestitialReady() && enoughTimePassed)
         {
             interstitial.Show();
             lastInterstitialTime = Time.unscaledTime;

@@ -70,8 +70,7 @@ public class TapOnRightScreen : MonoBehaviour, ITapOnRightScreen
 	{
 		get
 		{
-			var hero = Hero.Instance.UsingWeapon;
-			return hero ? comboWeaponSettings : comboSettings;
+			return Hero.Instance.UsingWeapon ? comboWeaponSettings : comboSettings;
 		}
 	}
 

@@ -252,7 +252,7 @@ public class UnlockablesManager: CustomMonoBehaviour, IUnlockablesManager
 	public void UpdateDisplayedMissions(EButtonsToShow newLevelsToShow)
 	{
 		// Store the amount of mission buttons the canvas has so we know how many levels to show between this change...
-		var missionCount = _missionButtons.Count;
+		var buttonCount = _missionButtons.Count;
 		var releaseCount = _releaseMissions.Count;
 
 		// Check the value for the sort button that was sent to this method...
@@ -263,7 +263,7 @@ public class UnlockablesManager: CustomMonoBehaviour, IUnlockablesManager
 				_displayedMissions.min = 1;
 
 				// If we have less release missions than what can be shown on screen, show those instead
-				if (missionCount > _releaseMissions.Count)
+				if (buttonCount > _releaseMissions.Count)
 				{
 					// With fewer missions than buttons, e.g. 3 missions and 4 buttons, the first
 					// page is 1-3.
@@ -271,28 +271,28 @@ public class UnlockablesManager: CustomMonoBehaviour, IUnlockablesManager
 				}
 				// Otherwise, show the new min as the amount of missions being shown
 				else
-					_displayedMissions.max = missionCount;
+					_displayedMissions.max = buttonCount;
 				
 				break;
 			// Display previous missions
 			case (EButtonsToShow.Previous):
 				// Substract levels that are being added
-				_displayedMissions.min -= missionCount;
-				_displayedMissions.max -= missionCount;
+				_displayedMissions.min -= buttonCount;
+				_displayedMissions.max -= buttonCount;
 				break;
 			// Display next missions
 			case (EButtonsToShow.Next):
 				// Change the first level to display
-				_displayedMissions.min += missionCount;
+				_displayedMissions.min += buttonCount;
 
 				// If trying to go further than the final mission...
-				if (_displayedMissions.max + missionCount > releaseCount)
+				if (_displayedMissions.max + buttonCount > releaseCount)
 				{
 					// Clamp the max so its never higher than the total amount of missions for this endless level
 					_displayedMissions.max = releaseCount;
 				}
 				else
-					_displayedMissions.max += missionCount;
+					_displayedMissions.max += buttonCount;
 
 				break;
 			default:

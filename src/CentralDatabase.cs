@@ -322,13 +322,13 @@ public class CentralDatabase : Singleton<CentralDatabase> {
     }
 
     public void SaveIndividuallyFromDatabaseDictionary(Dictionary<string, BaseSakuraVariableInstance> toSave) {
-        foreach (KeyValuePair<string, BaseSakuraVariableInstance> temp in toSave) {
+        foreach (KeyValuePair<string, BaseSakuraVariableInstance> entry in toSave) {
             if (GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.keepLastValidSessionValues) {
                 // Keys are iD plus the live suffix, which matches the per-variable file name that
                 // GetValueInstance reads. The backup name just appends lastValidSessionSuffix.
-                XMLManager.RenameFile(temp.Key, temp.Key + GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.lastValidSessionSuffix);
+                XMLManager.RenameFile(entry.Key, entry.Key + GameSettingsManager.Instance.saveFileSettings.preDefinedSettings.lastValidSessionSuffix);
             }
-            SaveIndividualFile(temp.Key, temp.Value);
+            SaveIndividualFile(entry.Key, entry.Value);
         }
     }
 

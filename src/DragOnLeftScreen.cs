@@ -85,7 +85,7 @@ public class DragOnLeftScreen : LeanDragTrail, IDragOnLeftScreen
         Vector3[] snapShotList = new Vector3[2];
 
         //We hold whether we have already had an interesting point
-        var interestings = false;
+        var hadInterestingPoint = false;
         //See if we found the first Interesting Point (HasFoundFIP)
         var FIPFound = false;
         snapShotList[0] = startPosition;
@@ -99,9 +99,9 @@ public class DragOnLeftScreen : LeanDragTrail, IDragOnLeftScreen
 
             // The first left-side snapshot only arms the flag; each later one overwrites slot 1,
             // so slot 1 ends as the newest left-side point.
-            if (!interestings)
+            if (!hadInterestingPoint)
             {
-                interestings = true;
+                hadInterestingPoint = true;
             }
             else
             {

@@ -62,10 +62,10 @@ public class InputManager : Singleton<InputManager>, IInputManager
     {
         if (information.ActionTimer > 0f)
         {
-            var objects = FindObjectsOfType<UIButtonSkill>();
-            foreach (var t in objects)
+            var skillButtons = FindObjectsOfType<UIButtonSkill>();
+            foreach (var skillButton in skillButtons)
             {
-                t.ThisButton.interactable = false;
+                skillButton.ThisButton.interactable = false;
             }
 
             activatedButtons = false;
@@ -128,9 +128,9 @@ public class InputManager : Singleton<InputManager>, IInputManager
         else if (!activatedButtons)
         {
             activatedButtons = true;
-            foreach (var t in FindObjectsOfType<UIButtonSkill>())
+            foreach (var skillButton in FindObjectsOfType<UIButtonSkill>())
             {
-                t.ThisButton.interactable = true;
+                skillButton.ThisButton.interactable = true;
             }
         }
     }

@@ -70,9 +70,9 @@ public class SaveFileSettings : Settings
     {
         // Only TryGetValue's return value answers the question, and the stored bool is discarded.
         // An unknown iD returns false, and a null iD makes Dictionary throw ArgumentNullException.
-        bool yeah = false;
+        bool unusedValue = false;
         
-        return _ignoreListDictionary.TryGetValue( iD, out yeah );
+        return _ignoreListDictionary.TryGetValue( iD, out unusedValue );
     }
     
     /// <summary>

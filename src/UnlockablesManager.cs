@@ -191,10 +191,10 @@ public class UnlockablesManager: CustomMonoBehaviour, IUnlockablesManager
 			// Update the current mission if there are any other missions this endless level
 			for (int i = 0; i < _releaseMissions.Count; ++i)
 			{
-				UnlockableMission m = _releaseMissions[i];
-				if (!m.clearReward.unlocked.SimulatedLocalValue)
+				UnlockableMission mission = _releaseMissions[i];
+				if (!mission.clearReward.unlocked.SimulatedLocalValue)
 				{
-					CurrentMission = m;
+					CurrentMission = mission;
 					break;
 				}
 			}

@@ -197,11 +197,11 @@ public static class XMLManager
             Application.persistentDataPath + "/" + fileName + XML_EXTENSION
             : string.Empty + filePath + XML_EXTENSION;
 
-        Polenter.Serialization.SharpSerializer data = new Polenter.Serialization.SharpSerializer();
+        Polenter.Serialization.SharpSerializer serializer = new Polenter.Serialization.SharpSerializer();
 
         using (FileStream file = new FileStream(fullFilePath, FileMode.Create))
         {
-            data.Serialize(information, file);
+            serializer.Serialize(information, file);
         }
 
         if (encryptXML)

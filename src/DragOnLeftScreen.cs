@@ -190,7 +190,7 @@ public class DragOnLeftScreen : LeanDragTrail, IDragOnLeftScreen
             //The direction will stick to the maximum delta magnitude
             //allowed figure when the distance is too large.
             _directionSprite.transform
-                    .position = (Vector2) direction.normalized * settings.movementHelperMaxMagnitude + startPos;
+                    .position = direction.normalized * settings.movementHelperMaxMagnitude + startPos;
         }
         else
         {

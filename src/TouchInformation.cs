@@ -68,10 +68,7 @@ public class TouchInformation
     /// </summary>
     public static float GetRadiansBetweenPoints(Vector2 start, Vector2 end)
     {
-        var s = start;
-        var e = end;
-        var da = Mathf.Atan2(e.x - s.x, e.y - s.y);
-        return da;
+        return Mathf.Atan2(end.x - start.x, end.y - start.y);
     }
     
     public static float GetDegreesBetweenPoints(Vector2 start, Vector2 end)

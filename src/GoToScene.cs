@@ -12,8 +12,8 @@ public class GoToScene : MonoBehaviour
     void Awake()
     {
         // Loads in builds always, and in the editor only when inEditor is set.
-        bool binary = inEditor || !Application.isEditor;
-        if (binary)
+        bool shouldLoad = inEditor || !Application.isEditor;
+        if (shouldLoad)
         {
             SceneManager.LoadScene(sceneToLoad);
         }

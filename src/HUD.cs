@@ -293,8 +293,8 @@ public class HUD : MenuScreen, IHUD
 
     public void IncreaseCombos(Vector3 position)
     {
-        GameObject gameObject = HudCombosSpawner.Spawn(true, true);
-        HudCombos comboText = gameObject.GetComponent<HudCombos>();
+        GameObject comboGO = HudCombosSpawner.Spawn(true, true);
+        HudCombos comboText = comboGO.GetComponent<HudCombos>();
         comboText.Increase(position);
         // Only the newest combo counter stays visible; earlier ones start vanishing and remove
         // themselves through HudCombosVanished when despawned.
@@ -307,8 +307,8 @@ public class HUD : MenuScreen, IHUD
 
     public void IncreaseCombos(IEnemy enemy)
     {
-        GameObject gameObject = HudCombosSpawner.Spawn(true, true);
-        HudCombos comboText = gameObject.GetComponent<HudCombos>();
+        GameObject comboGO = HudCombosSpawner.Spawn(true, true);
+        HudCombos comboText = comboGO.GetComponent<HudCombos>();
         comboText.Increase(enemy);
         for (int i = 0; i < spawnedHudCombos.Count; i++)
         {

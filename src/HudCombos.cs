@@ -83,10 +83,10 @@ public class HudCombos : APooledObject, IHudCombos
         Tfm.position = pos;
         // Combo level 25 with the default limit 50 gives 0.5, a scale midway between min and max;
         // Lerp clamps so levels above the limit stay at max.
-        float f = (float)HUD.Instance.ComboLevel / (float)comboLevelGrowLimit;
-        float s = Mathf.Lerp(scaleRange.min, scaleRange.max, f);
-        scale.x = s;
-        scale.y = s;
+        float growRatio = (float)HUD.Instance.ComboLevel / (float)comboLevelGrowLimit;
+        float uniformScale = Mathf.Lerp(scaleRange.min, scaleRange.max, growRatio);
+        scale.x = uniformScale;
+        scale.y = uniformScale;
         // Negative z scale is kept on every popup.
         scale.z = -1f;
         Tfm.localScale = scale;
@@ -120,10 +120,10 @@ public class HudCombos : APooledObject, IHudCombos
         }
         Tfm.position = pos;
         
-        float k = (float)HUD.Instance.ComboLevel / (float)comboLevelGrowLimit;
-        float scale = Mathf.Lerp(scaleRange.min, scaleRange.max, k);
-        this.scale.x = scale;
-        this.scale.y = scale;
+        float growRatio = (float)HUD.Instance.ComboLevel / (float)comboLevelGrowLimit;
+        float uniformScale = Mathf.Lerp(scaleRange.min, scaleRange.max, growRatio);
+        this.scale.x = uniformScale;
+        this.scale.y = uniformScale;
         this.scale.z = -1f;
         Tfm.localScale = this.scale;
         if (vanishing)

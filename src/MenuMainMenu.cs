@@ -65,9 +65,9 @@ public class MenuMainMenu : MenuScreen, IMenuMainMenu
 		//Show the menu//
 		base.Show ();
 
-		var globalscor = GlobalScore;
+		var globalScore = GlobalScore;
 		// A zero score uses the default format and shows "0".
-		string scoreFormat = globalscor > 0 ? "#,0" : null;
+		string scoreFormat = globalScore > 0 ? "#,0" : null;
 		ScoreAmtText.text = GlobalScore.ToString (scoreFormat);
 
 		//Place the hero where it should be on the main menu//
@@ -170,8 +170,8 @@ public class MenuMainMenu : MenuScreen, IMenuMainMenu
 	/// </summary>
 	public void VerifyPlayingMenusMusic ()
 	{		
-		bool playingMunu = ServiceLocator.AudioPlayer.IsThisSFXPlaying (ServiceLocator.MenuSettings.MenuAudiosSettings.Music);
-		if(!playingMunu)
+		bool playingMenuMusic = ServiceLocator.AudioPlayer.IsThisSFXPlaying (ServiceLocator.MenuSettings.MenuAudiosSettings.Music);
+		if(!playingMenuMusic)
 			ServiceLocator.AudioPlayer.Play (ServiceLocator.MenuSettings.MenuAudiosSettings.Music, true);
 	}
 	public void StopMenusMusic()

@@ -79,8 +79,7 @@ public class HudCombos : APooledObject, IHudCombos
         CounterText.text = HUD.Instance.ComboLevel.ToString();
         CanvGroup.alpha = 1f;
         Anim.SetTrigger("Show");
-        Vector3 pos = popupPosition;
-        Tfm.position = pos;
+        Tfm.position = popupPosition;
         // Combo level 25 with the default limit 50 gives 0.5, a scale midway between min and max;
         // Lerp clamps so levels above the limit stay at max.
         float growRatio = (float)HUD.Instance.ComboLevel / (float)comboLevelGrowLimit;

@@ -119,8 +119,7 @@ public class MenuScreen : CustomMonoBehaviour, IMenuScreen
 		if (pixelHeight < 0)
 			pixelHeight = Singleton<AdsManager>.Instance.SmartBannerPxHeight;		
 		float pixelToUnits = RectTfm.sizeDelta.y/Screen.height;
-		float pixelsHeight = pixelHeight * pixelToUnits;	
-		float heightOfBanner = pixelsHeight;
+		float heightOfBanner = pixelHeight * pixelToUnits;
 		//Leave room for the banner at the top of the zone//
 		BannerAdaptingZone.offsetMax = new Vector2 (BannerAdaptingZone.offsetMax.x, -heightOfBanner);
 	}

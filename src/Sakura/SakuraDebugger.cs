@@ -324,7 +324,7 @@ namespace Sakura {
     /// </summary>
     [System.Diagnostics.Conditional("DEBUG_MASTER")]
     public static void DebugIf(bool ifCondition, Action ifTrueAction, Action ifFalseAction) {
-      if (ifCondition) { ifTrueAction(); ; }
+      if (ifCondition) { ifTrueAction(); }
       else { ifFalseAction(); }
     }
     #endregion

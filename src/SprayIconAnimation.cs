@@ -29,7 +29,7 @@ public class SprayIconAnimation : CustomMonoBehaviour
     {
         get
         {
-            return this.offsetPosition + this._originalPosition; ;
+            return this.offsetPosition + this._originalPosition;
         }
     }
 
